@@ -1,0 +1,82 @@
+namespace Client.ClientSocket
+{
+    using System;
+    using System.Net;
+    using System.Net.Sockets;
+    using System.Collections.Generic;
+    using MessageProtocolInterface;
+    using Server.MessageProtocol;
+
+    public class UdpSocket
+    {
+        private byte[] DataStream = new byte[1024];
+        private Socket Socket;
+        private EndPoint ServerEndPoint;
+        public Queue<IMessage> MessageQueue = new Queue<IMessage>();
+
+        public void Connect(string serverIpAddress, int serverPort)
+        {
+            this.Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            IPAddress serverIp = IPAddress.Parse(serverIpAddress);
+            IPEndPoint serverEndPoint = new IPEndPoint(serverIp, serverPort);
+            ServerEndPoint = serverEndPoint;
+            this.Socket.BeginReceiveFrom(this.DataStream, 0, this.DataStream.Length, SocketFlags.None, ref this.ServerEndPoint, ReceiveData, null);
+        }
+
+        public void Send(IMessage message)
+        {
+            byte[] messageStream = message.GetDataStream();
+            this.Socket.BeginSendTo(messageStream, 0, messageStream.Length, SocketFlags.None, this.ServerEndPoint, SendData, null);
+        }
+        private void SendData(IAsyncResult result)
+        {
+            try
+            {
+                this.Socket.EndSend(result);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void ReceiveData(IAsyncResult result)
+        {
+            try
+            {
+                EndPoint sender = new IPEndPoint(IPAddress.Any, 0);
+                int received = this.Socket.EndReceiveFrom(result, ref sender);
+
+                if (sender.Equals(this.ServerEndPoint) && received >= sizeof(int))
+                {
+                    try
+                    {
+                        int messageHeader = BitConverter.ToInt32(this.DataStream, 0);
+                        IMessage message = MessageFactory.GetMessage(messageHeader);
+
+                        if (message != null && message.GetTypeId() == 0)
+                            message = Authentication.AuthenticationMessageProtocol.MessageFactory.GetMessage(messageHeader);
+
+                        if (message != null)
+                        {
+                            message.ParseDataStream(this.DataStream);
+                            this.MessageQueue.Enqueue(message);
+                        }
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        throw;
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+
+            this.DataStream = new byte[1024];
+            this.Socket.BeginReceiveFrom(this.DataStream, 0, this.DataStream.Length, SocketFlags.None, ref this.ServerEndPoint, ReceiveData, null);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using Game;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Controls
+{
+    public class ControlsToggleController : MonoBehaviour
+    {
+        public Toggle ControlsToggle;
+
+        void OnDestroy()
+        {
+            ControlsToggle.onValueChanged.RemoveAllListeners();
+        }
+
+        void Awake()
+        {
+            ControlsToggle.onValueChanged.RemoveAllListeners();
+            ControlsToggle.onValueChanged.AddListener(delegate
+            {
+               DropdownValueChangedHandler(ControlsToggle);
+            });
+
+            DropdownValueChangedHandler(ControlsToggle);
+        }
+
+        void DropdownValueChangedHandler(Toggle target)
+        {
+            if (Game.GameManager.IsTouchControlEnabled != target.isOn)
+            {
+                Game.GameManager.IsTouchControlEnabled = target.isOn;
+                Configuration.Controller.ConfigurationData.IsTouchControlEnabled = target.isOn;
+            }
+        }
+    }
+}

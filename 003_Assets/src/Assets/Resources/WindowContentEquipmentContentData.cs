@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using Inventory;
+namespace UI.WindowContent {
+  public class EquipmentContentData : AbstractContentData {
+    public List<Item> Equipment;
+  }
+}

@@ -1,0 +1,15 @@
+namespace Localization
+{
+    [System.Serializable]
+    public class LocalizationData
+    {
+        public LocalizationItem[] items;
+    }
+
+    [System.Serializable]
+    public class LocalizationItem
+    {
+        public string key;
+        public string value;
+    }
+}

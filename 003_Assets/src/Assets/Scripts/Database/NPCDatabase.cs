@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace NPC
+{
+    public class NPCDatabase : MonoBehaviour
+    {
+        private static NPCDatabase npcDatabase;
+        private static Dictionary<int, SerializableNpc> npcData;
+        private static bool isReady;
+
+        private void Awake()
+        {
+            UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)this);
+            if ((UnityEngine.Object)NPCDatabase.npcDatabase == (UnityEngine.Object)null)
+            {
+                NPCDatabase.npcDatabase = this;
+            }
+            else
+            {
+                UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+            }
+        }
+
+        public static void LoadNPCDatabase()
+        {
+            NPCDatabase.npcData = new Dictionary<int, SerializableNpc>();
+            TextAsset textAsset = Resources.Load<TextAsset>("NPC/NPCData");
+            if ((UnityEngine.Object)textAsset != (UnityEngine.Object)null)
+            {
+                foreach (SerializableNpc serializableNpc in JsonUtility.FromJson<SerializableNpcData>(textAsset.text).items)
+                    NPCDatabase.npcData.Add(serializableNpc.id, serializableNpc);
+            }
+            NPCDatabase.isReady = true;
+        }
+
+        public static SerializableNpc GetNpcData(int npcId)
+        {
+            SerializableNpc npc = new SerializableNpc();
+            NPCDatabase.npcData.TryGetValue(npcId, out npc);
+            return npc;
+        }
+
+        public static bool GetIsReady() => NPCDatabase.isReady;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace NPC
+{
+    [Serializable]
+    public class SerializableNpcData
+    {
+        public SerializableNpc[] items;
+    }
+}

@@ -1,0 +1,12 @@
+namespace Portal
+{
+    public class Portal
+    {
+        public int Id;
+        public int ChannelId;
+        public int CharacterId;
+        public int X;
+        public int Y;
+        public PortalType Type;
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace NetworkManagement
+{
+    public class KeepUserLoggedInToggleController : MonoBehaviour
+    {
+        public Toggle KeepUserLoggedInToggle;
+
+        private void OnDestroy() => this.KeepUserLoggedInToggle.onValueChanged.RemoveAllListeners();
+
+        private void Awake()
+        {
+            this.KeepUserLoggedInToggle.onValueChanged.RemoveAllListeners();
+            this.KeepUserLoggedInToggle.onValueChanged.AddListener((UnityAction<bool>)(a => this.DropdownValueChangedHandler(this.KeepUserLoggedInToggle)));
+            this.DropdownValueChangedHandler(this.KeepUserLoggedInToggle);
+        }
+
+        private void DropdownValueChangedHandler(Toggle target)
+        {
+            if (NetworkManagement.KeepUserLoggedIn == target.isOn)
+                return;
+            NetworkManagement.KeepUserLoggedIn = target.isOn;
+            Configuration.Controller.ConfigurationData.KeepUserLoggedIn = target.isOn;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace UI.WindowContent
+{
+    public class TextContentData : AbstractContentData
+    {
+        public string Text;
+    }
+}

@@ -1,0 +1,37 @@
+using Game;
+using UnityEngine;
+using Localization;
+using Server.MessageProtocol;
+using MessageProtocolInterface;
+
+namespace NetworkManagement.MessageHandler
+{
+    public class CharacterCreateResponseHandler : IMessageHandler
+    {
+
+        public void Execute(IMessage message)
+        {
+
+            var response = (CharacterCreateResponse)message;
+
+            if (response.Success)
+            {
+                var characterDataRequest = new CharacterSelectionInformationRequest();
+                MessageManager.AddAwatedResponse((int)MessageType.CharacterSelectionInformationResponse, characterDataRequest);
+                NetworkManagement.UdpSocket.Send(characterDataRequest);
+                return;
+            }
+
+            if (GameManager.CanvasManager.IsCanvasVisible(CanvasName.CharacterDesigner))
+            {
+                var canvas = GameManager.CanvasManager.GetCanvas(CanvasName.CharacterDesigner);
+
+                if (canvas != null)
+                {
+                    var controller = canvas.GetComponent<CharacterDesigner.Controller>();
+                    controller.DisplayErrorMessage(Manager.GetLocalizedValue($"character_designer_error_{response.ErrorCode}"));
+                }
+            }
+        }
+    }
+}

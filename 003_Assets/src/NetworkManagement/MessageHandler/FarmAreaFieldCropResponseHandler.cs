@@ -1,0 +1,29 @@
+using Script;
+using Server.MessageProtocol;
+using MessageProtocolInterface;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Game;
+using Warp;
+using UnityEngine.U2D.Animation;
+using Audio;
+using Character;
+using BuildingArea;
+
+namespace NetworkManagement.MessageHandler
+{
+    public class FarmAreaFieldCropResponseHandler : IMessageHandler
+    {
+        public void Execute(IMessage message)
+        {
+            var response = (FarmAreaFieldCropResponse)message;
+
+            if (response.Success)
+            {
+                var characterInventoryRequest = new CharacterInventoryRequest();
+                MessageManager.AddAwatedResponse((int)MessageType.CharacterInventoryResponse, characterInventoryRequest, 0, AwatedResponseListType.Background);
+                NetworkManagement.UdpSocket.Send(characterInventoryRequest);
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using Script;
+using Authentication.AuthenticationMessageProtocol;
+using MessageProtocolInterface;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Game;
+using Warp;
+using UnityEngine.U2D.Animation;
+using Audio;
+using Character;
+
+namespace NetworkManagement.MessageHandler
+{
+    public class GooglePlayPurchaseKeyResponseHandler : IMessageHandler
+    {
+        public void Execute(IMessage message)
+        {
+            var response = (GooglePlayPurchaseKeyResponse)message;
+            Debug.Log(string.Format($"CASTE: GooglePlayPurchaseKeyResponseHandler {response.Error}"));
+
+            if(response.Error == Error.GooglePlayPurchaseKeyResponseError.None)
+            {
+                GameManager.IAPPurchaseManager.Purchases.Remove(response.OrderId);
+
+                //send a new character balance request to the server
+                var characterBalanceRequest = new Server.MessageProtocol.CharacterBalanceRequest();
+                NetworkManagement.UdpSocket.Send(characterBalanceRequest);
+
+                var audioManager = UnityEngine.Object.FindObjectOfType<AudioManager>();
+                audioManager.Play("RubiesReceived");
+            }
+        }
+    }
+}

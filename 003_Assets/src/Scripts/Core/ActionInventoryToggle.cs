@@ -1,0 +1,51 @@
+using UI;
+using Localization;
+using System;
+using UnityEngine.SceneManagement;
+using Game;
+
+namespace Action
+{
+    public class InventoryToggle : IAction
+    {
+        public bool CanExecute()
+        {
+            return GameManager.InputController.IsInventoryToggleActive();
+        }
+
+        public void Execute(Character.Movement characterMovement)
+        {
+            if (Game.GameManager.CanvasManager.IsCanvasVisible(CanvasName.MainMenu))
+            {
+                return;
+            }
+            
+            if (Game.GameManager.WindowManager.IsWindowOpen(WindowContentType.Chat))
+            {
+                return;
+            }
+
+            if (SceneManager.GetActiveScene().buildIndex == 0 || SceneManager.GetActiveScene().buildIndex == 1)
+            {
+                return;
+            }
+
+            if (Game.GameManager.WindowManager.TryGetWindow(WindowContentType.Items, out var foundWindow))
+            {
+                foundWindow.CloseWindow();
+            }
+            else
+            {
+                var windowData = new WindowData();
+                windowData.ContentType = WindowContentType.Items;
+                var windowContentData = new WindowContent.ItemsContentData()
+                {
+                    Title = Manager.GetLocalizedValue("inventory"),
+                    Items = Game.GameManager.CurrentItemDatabase.Database
+                };
+
+                WindowFactory.CreateWindow(windowData, windowContentData);
+            }
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using UI;
+using Localization;
+using Inventory;
+using Item;
+
+namespace Action
+{
+    public class SelectedItemUse : IAction
+    {
+        public bool CanExecute()
+        {
+            return Game.GameManager.InputController.IsUseSelectedItemActive();
+        }
+
+        public void Execute(Character.Movement characterMovement)
+        {
+            if (Game.GameManager.CanvasManager.IsCanvasVisible(Game.CanvasName.MainMenu))
+            {
+                return;
+            }
+            
+            if (Game.GameManager.WindowManager.IsWindowOpen(WindowContentType.Chat))
+            {
+                return;
+            }
+
+            var selectedItem = Game.GameManager.CharacterActionManagement.SelectedItem;
+            var hasQuantity = selectedItem != null && selectedItem.Quantity != 0;
+            if (!hasQuantity)
+            {
+                return;
+            }
+
+            if (ItemHelper.IsSeed(selectedItem.Id))
+            {
+                var seed = new Seed();
+                seed.Id = selectedItem.Id;
+                seed.Action(characterMovement);
+            } 
+            else
+            { 
+                switch(selectedItem.Id)
+                {
+                    case 6:
+                        var pick = new Pick();
+                        pick.Action(characterMovement);
+                        break;
+
+                    case 20:
+                        var wateringCan = new WateringCan();
+                        wateringCan.Action(characterMovement);
+                        break;
+
+                    case 10:
+                    case 11:
+                    case 12:
+                    case 13:
+                    case 21:
+                    case 25:
+                        var furniture = new Furniture();
+                        furniture.Id = selectedItem.Id;
+                        furniture.Action(characterMovement);
+                        break;
+
+                    case 22:
+                    case 23:
+                        var portal = new Teleporter();
+                        portal.Id = selectedItem.Id;
+                        portal.Action(characterMovement);
+                        break;
+                }
+            }
+        }
+    }
+}

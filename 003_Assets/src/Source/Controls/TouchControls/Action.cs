@@ -1,0 +1,7 @@
+namespace Controls.TouchControls
+{
+    public class Action
+    {
+        public string Icon = "Icons/unknown";
+    }
+}

@@ -1,0 +1,49 @@
+using MessageProtocolInterface;
+using Server.MessageProtocol;
+
+namespace NetworkManagement.MessageHandler
+{
+    /// <summary>
+    /// Class InventoryItemRemoveResponseHandler.
+    /// </summary>
+    public class InventoryItemRemoveResponseHandler : IMessageHandler
+    {
+        public void Execute(IMessage message)
+        {
+            Server.MessageProtocol.InventoryItemRemoveResponse inventoryItemRemoveReseponse = (Server.MessageProtocol.InventoryItemRemoveResponse)message;
+
+            // if response was successful, request new inventory
+            if (inventoryItemRemoveReseponse.Success == true)
+            {
+                CharacterInventoryRequest charInvMsg = new CharacterInventoryRequest();
+
+                MessageManager.AddAwatedResponse(
+                    (ushort)Server.MessageProtocol.MessageContentsMessageType.CharacterInventoryResponse,
+                    charInvMsg,
+                    0, // retry count
+                    AwatedResponseListType.Background);
+
+                NetworkManagement.UdpSocket.Send(charInvMsg);
+
+                // Request character actions
+                CharacterActionsRequest actionsMessage = new CharacterActionsRequest();
+
+                MessageManager.AddAwatedResponse(
+                    (ushort)Server.MessageProtocol.MessageContentsMessageType.CharacterActionsResponse,
+                    actionsMessage,
+                    0, // retry count
+                    AwatedResponseListType.Background);
+
+                NetworkManagement.UdpSocket.Send(actionsMessage);
+
+                // Request character equipment
+                CharacterEquipmentRequest characterEquipmentMessage = new CharacterEquipmentRequest
+                {
+                    CharacterId = Game.GameManager.CurrentCharacterId
+                };
+
+                NetworkManagement.UdpSocket.Send(characterEquipmentMessage);
+            }
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace Server.MessageProtocol
+{
+    public class FarmAreaFieldCropRequest : MessageProtocolInterface.IMessage
+    {
+        public const int TypeId = 81;
+        public int LotId;
+        public int FarmAreaX;
+        public int FarmAreaY;
+
+        public void ParseDataStream(byte[] dataStream)
+        {
+            LotId = BitConverter.ToInt32(dataStream, 4);
+            FarmAreaX = BitConverter.ToInt32(dataStream, 8);
+            FarmAreaY = BitConverter.ToInt32(dataStream, 12);
+        }
+
+        public byte[] GetDataStream()
+        {
+            var dataStream = new List<byte>();
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
+            dataStream.AddRange(BitConverter.GetBytes(LotId));
+            dataStream.AddRange(BitConverter.GetBytes(FarmAreaX));
+            dataStream.AddRange(BitConverter.GetBytes(FarmAreaY));
+            return dataStream.ToArray();
+        }
+
+        public int GetTypeId()
+        {
+            return TypeId;
+        }
+    }
+}

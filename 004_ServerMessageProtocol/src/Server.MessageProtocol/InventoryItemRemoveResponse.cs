@@ -1,0 +1,38 @@
+using MessageProtocolInterface;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace Server.MessageProtocol
+{
+    public class InventoryItemRemoveResponse : IMessage
+    {
+        public const int TypeId = 94;
+
+        public int ErrorCode;
+        public bool Success;
+
+        public byte[] GetDataStream()
+        {
+            List<byte> dataStream = new List<byte>();
+
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
+            dataStream.AddRange(BitConverter.GetBytes(ErrorCode));
+            dataStream.AddRange(BitConverter.GetBytes(Success));
+
+            return dataStream.ToArray();
+        }
+
+        public int GetTypeId()
+        {
+            return TypeId;
+        }
+
+        public void ParseDataStream(Byte[] dataStream)
+        {
+            ErrorCode = BitConverter.ToInt32(dataStream, 4);
+            Success = BitConverter.ToBoolean(dataStream, 8);
+        }
+    }
+}

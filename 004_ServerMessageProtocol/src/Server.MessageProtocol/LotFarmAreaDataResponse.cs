@@ -1,0 +1,8 @@
+using MessageProtocolInterface;
+
+namespace Server.MessageProtocol
+{
+    class LotFarmAreaDataResponse
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using MessageProtocolInterface;
+
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace Server.MessageProtocol
+{
+    public class FarmAreaFieldRemoveRequest : IMessage
+    {
+        public const int TypeId = 49;
+
+        public byte[] GetDataStream()
+        {
+            List<byte> dataStream = new List<byte>();
+
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
+
+            return dataStream.ToArray();
+        }
+
+        public int GetTypeId()
+        {
+            return TypeId;
+        }
+
+        public void ParseDataStream(byte[] dataStream)
+        {
+        }
+    }
+}
