@@ -128,6 +128,8 @@ namespace Server.MessageProtocol
                     return new PortalRemoveRequest();
                 case PortalRemoveResponse.TypeId:
                     return new PortalRemoveResponse();
+                case LotSetHomeResponse.TypeId:
+                    return new LotSetHomeResponse();
 
                 // Cases that parse empty data streams
                 case UserDisconnect.TypeId:

@@ -17,6 +17,7 @@ namespace Client.ClientSocket
         public void Connect(string serverIpAddress, int serverPort)
         {
             this.Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            this.Socket.Bind(new IPEndPoint(IPAddress.Any, 0));
             IPAddress serverIp = IPAddress.Parse(serverIpAddress);
             IPEndPoint serverEndPoint = new IPEndPoint(serverIp, serverPort);
             ServerEndPoint = serverEndPoint;
