@@ -98,7 +98,7 @@ namespace UnityEngine
         {
             bool wasActive = gameObject.activeInHierarchy;
             Vector3 worldPosition = position;
-            parent?.children.Remove(this);
+            parent?.children.RemoveAll(c => ReferenceEquals(c, this));
             parent = newParent;
             parent?.children.Add(this);
             position = worldPosition;
@@ -116,5 +116,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
+        public Vector2 offsetMin;
+        public Vector2 offsetMax;
     }
 }

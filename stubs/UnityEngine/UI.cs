@@ -25,6 +25,7 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Sprite overrideSprite;
+        public float fillAmount = 1f;
     }
 
     public class RawImage : Graphic

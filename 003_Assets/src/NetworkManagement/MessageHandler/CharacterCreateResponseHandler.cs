@@ -17,7 +17,7 @@ namespace NetworkManagement.MessageHandler
             if (response.Success)
             {
                 var characterDataRequest = new CharacterSelectionInformationRequest();
-                MessageManager.AddAwatedResponse((int)MessageType.CharacterSelectionInformationResponse, characterDataRequest);
+                MessageManager.AddAwatedResponse((int)CharacterSelectionInformationResponse.TypeId, characterDataRequest);
                 NetworkManagement.UdpSocket.Send(characterDataRequest);
                 return;
             }

@@ -51,19 +51,19 @@ namespace NetworkManagement.MessageHandler
                 NetworkManagement.IsCharacterSelected = true;
 
                 // Set awaited responses for channel data and inventory
-                MessageManager.AddAwatedResponse((int)MessageType.ChannelDataResponse);
-                MessageManager.SetAwatedResponseExpectedCount((int)MessageType.ChannelDataResponse, 1);
+                MessageManager.AddAwatedResponse((int)ChannelDataResponse.TypeId);
+                MessageManager.SetAwatedResponseExpectedCount((int)ChannelDataResponse.TypeId, 1);
 
                 var channelDataRequest = new ChannelDataRequest();
                 channelDataRequest.ChannelId = data.ChannelId;
                 NetworkManagement.UdpSocket.Send(channelDataRequest);
 
                 var characterInventoryRequest = new CharacterInventoryRequest();
-                MessageManager.AddAwatedResponse((int)MessageType.CharacterInventoryResponse, characterInventoryRequest, 0, AwatedResponseListType.Background);
+                MessageManager.AddAwatedResponse((int)CharacterInventoryResponse.TypeId, characterInventoryRequest, 0, AwatedResponseListType.Background);
                 NetworkManagement.UdpSocket.Send(characterInventoryRequest);
 
                 var characterActionsRequest = new CharacterActionsRequest();
-                MessageManager.AddAwatedResponse((int)MessageType.CharacterActionsResponse, characterActionsRequest, 0, AwatedResponseListType.Background);
+                MessageManager.AddAwatedResponse((int)CharacterActionsResponse.TypeId, characterActionsRequest, 0, AwatedResponseListType.Background);
                 NetworkManagement.UdpSocket.Send(characterActionsRequest);
 
                 var characterEquipmentRequest = new CharacterEquipmentRequest();

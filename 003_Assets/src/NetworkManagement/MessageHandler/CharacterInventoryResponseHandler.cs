@@ -38,7 +38,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount((int)MessageType.CharacterInventoryResponse, response.ItemCount);
+            MessageManager.SetAwatedResponseExpectedCount((int)CharacterInventoryResponse.TypeId, response.ItemCount);
 
             if (response.ItemCount > 0)
             {  

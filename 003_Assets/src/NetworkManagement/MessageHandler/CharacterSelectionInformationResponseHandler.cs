@@ -40,7 +40,7 @@ namespace NetworkManagement.MessageHandler
             lastReceivedMessage = DateTime.Now;
 
 
-            MessageManager.SetAwatedResponseExpectedCount((int)MessageType.CharacterSelectionInformationResponse, response.CharacterCount);
+            MessageManager.SetAwatedResponseExpectedCount((int)CharacterSelectionInformationResponse.TypeId, response.CharacterCount);
 
             if (!NetworkManagement.IsCharacterSelected && response.CharacterCount > 0)
             {  

@@ -20,7 +20,7 @@ namespace NetworkManagement.MessageHandler
             var response = (GooglePlayPurchaseKeyResponse)message;
             Debug.Log(string.Format($"CASTE: GooglePlayPurchaseKeyResponseHandler {response.Error}"));
 
-            if(response.Error == Error.GooglePlayPurchaseKeyResponseError.None)
+            if(response.Error == Authentication.AuthenticationMessageProtocol.Error.GooglePlayPurchaseKeyResponseError.NO_ERROR)
             {
                 GameManager.IAPPurchaseManager.Purchases.Remove(response.OrderId);
 

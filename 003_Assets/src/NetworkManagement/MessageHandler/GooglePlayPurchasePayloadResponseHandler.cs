@@ -24,7 +24,7 @@ namespace NetworkManagement.MessageHandler
             }
             
 
-            if (response.Error == Error.GooglePlayPurchasePayloadResponseError.None)
+            if (response.Error == Authentication.AuthenticationMessageProtocol.Error.GooglePlayPurchasePayloadResponseError.NO_ERROR)
             {
                 if (GameManager.IAPPurchaseManager.Purchases.TryGetValue(response.OrderId, out var purchase))
                 {
@@ -40,8 +40,8 @@ namespace NetworkManagement.MessageHandler
                     Debug.Log(string.Format($"CASTE: {googlePlayPurchaseKeyRequest.OrderId}"));
 
                     NetworkManagement.UdpSocket.Send(googlePlayPurchaseKeyRequest);
-                    MessageManager.AddAwatedResponse((int)MessageType.GooglePlayPurchaseKeyResponse, googlePlayPurchaseKeyRequest);
-                    MessageManager.SetAwatedResponseExpectedCount((int)MessageType.GooglePlayPurchaseKeyResponse, 1);
+                    MessageManager.AddAwatedResponse((int)GooglePlayPurchaseKeyResponse.TypeId, googlePlayPurchaseKeyRequest);
+                    MessageManager.SetAwatedResponseExpectedCount((int)GooglePlayPurchaseKeyResponse.TypeId, 1);
                 }
             }
         }

@@ -9,13 +9,13 @@ namespace Inventory
     {
         private static Dictionary<int, string> itemsSprite = new Dictionary<int, string>();
         public static List<int> UsableItemIds = new List<int> {
-            global::Item.Pick.Id,
+            global::Items.Pick.Id,
             10,
             11,
             12,
             13,
             21,
-            global::Item.WateringCan.Id,
+            global::Items.WateringCan.Id,
             22,
             23,
             25,

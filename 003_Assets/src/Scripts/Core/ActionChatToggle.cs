@@ -38,7 +38,7 @@ namespace Action
             {
                 var windowData = new WindowData();
                 windowData.ContentType = WindowContentType.Chat;
-                var chatContentData = new WindowContent.ChatContentData()
+                var chatContentData = new UI.WindowContent.ChatContentData()
                 {
                     Title = Localization.Manager.GetLocalizedValue("chat"),
                     Messages = Game.GameManager.CurrentChatMessageDatabase.Database,

@@ -38,7 +38,7 @@ namespace Action
             {
                 var windowData = new WindowData();
                 windowData.ContentType = WindowContentType.Equipment;
-                var windowContentData = new WindowContent.EquipmentContentData()
+                var windowContentData = new UI.WindowContent.EquipmentContentData()
                 {
                     Title = Localization.Manager.GetLocalizedValue("equipment"),
                     Equipment = Game.GameManager.CurrentItemDatabase.Database,

@@ -19,7 +19,7 @@ namespace Action
 
         public void Execute(Character.Movement characterMovement)
         {
-            if (Game.GameManager.CurrentChannel.ChannelTypeId != (int)Channels.ChannelType.HouseInterior) 
+            if (Game.GameManager.CurrentChannel.ChannelTypeId != (int)Channel.ChannelType.House) 
             {
                 return;
             }

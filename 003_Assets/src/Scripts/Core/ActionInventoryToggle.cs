@@ -38,7 +38,7 @@ namespace Action
             {
                 var windowData = new WindowData();
                 windowData.ContentType = WindowContentType.Items;
-                var windowContentData = new WindowContent.ItemsContentData()
+                var windowContentData = new UI.WindowContent.ItemsContentData()
                 {
                     Title = Manager.GetLocalizedValue("inventory"),
                     Items = Game.GameManager.CurrentItemDatabase.Database

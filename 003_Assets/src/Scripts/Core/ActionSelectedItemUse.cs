@@ -1,7 +1,7 @@
 using UI;
 using Localization;
 using Inventory;
-using Item;
+using Items;
 
 namespace Action
 {

@@ -32,7 +32,7 @@ namespace Merchant
             this.merchantInteractWindow = UI.WindowFactory.CreateTextWindow(
                 title: this.CharacterController.Username,
                 text: text,
-                buttonData: buttonDatas
+                actionButtons: buttonDatas
             );
         }
 

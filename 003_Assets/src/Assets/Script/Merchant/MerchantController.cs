@@ -1,5 +1,6 @@
 using UnityEngine;
 using Inventory;
+using Server.MessageProtocol.Data;
 
 namespace Merchant
 {

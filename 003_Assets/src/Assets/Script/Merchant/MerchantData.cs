@@ -10,7 +10,7 @@ namespace Merchant
         public int Y { get; set; }
         public int ChannelId { get; set; }
         public ViewDirection ViewDirection { get; set; }
-        public Inventory.Currency Currency { get; set; }
+        public Server.MessageProtocol.Data.Currency Currency { get; set; }
         public int DefaultBuyPricePercent { get; set; }
     }
 }

@@ -10,7 +10,6 @@ using ServerSelect;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using GameManager = Game.GameManager;
-using Server = ServerSelect.Server;
 
 namespace NetworkManagement
 {
@@ -26,13 +25,13 @@ namespace NetworkManagement
 
         public static Client.ClientSocket.UdpSocket UdpSocket;
 
-        public Server AuthenticationServer = new Server
+        public ServerSelect.Server AuthenticationServer = new ServerSelect.Server
         {
             IpAddress = "203.0.113.10",
             Port = 30015
         };
 
-        public Server GameServer = new Server();
+        public ServerSelect.Server GameServer = new ServerSelect.Server();
 
         private static NetworkManagement networkManagementInstance;
         private System.Threading.Timer keepAliveTimer;
@@ -225,7 +224,7 @@ namespace NetworkManagement
 
             GameManager.CurrentCharacterId = 0;
             GameManager.CurrentCharacterOrder = 0;
-            GameManager.CurrentCharacterData = new Data();
+            GameManager.CurrentCharacterData = new Character.Data();
 
             GameManager.CurrentChatMessageDatabase.Database.Clear();
             GameManager.CurrentChatMessageDatabase.AddWelcomeMessage();
@@ -253,7 +252,7 @@ namespace NetworkManagement
         {
             if (IsConnected && IsAcknowledged)
             {
-                UdpSocket.Send(new Ping());
+                UdpSocket.Send(new Server.MessageProtocol.Ping());
             }
         }
     }

@@ -1,3 +1,5 @@
+using PortalType = Server.MessageProtocol.Data.PortalDataResponseType;
+
 namespace Portal
 {
     public class Portal

@@ -2,6 +2,7 @@ using Game;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using PortalType = Server.MessageProtocol.Data.PortalDataResponseType;
 
 namespace Portal
 {

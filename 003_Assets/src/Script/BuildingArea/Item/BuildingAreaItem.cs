@@ -2,7 +2,7 @@ using BuildingArea;
 using Character;
 using UnityEngine;
 
-namespace Item
+namespace Items
 {
     public abstract class BuildingAreaItem : IItem
     {

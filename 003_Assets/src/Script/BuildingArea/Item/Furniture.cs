@@ -1,7 +1,7 @@
 using BuildingArea;
 using UnityEngine;
 
-namespace Item
+namespace Items
 {
     public class Furniture : IItem
     {

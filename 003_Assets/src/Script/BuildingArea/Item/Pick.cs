@@ -2,7 +2,7 @@ using Audio;
 using BuildingArea;
 using UnityEngine;
 
-namespace Item
+namespace Items
 {
     public class Pick : BuildingAreaItem
     {

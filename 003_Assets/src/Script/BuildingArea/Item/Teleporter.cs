@@ -2,7 +2,7 @@ using Character;
 using NetworkManagement;
 using UnityEngine;
 
-namespace Item
+namespace Items
 {
     public class Teleporter : IItem
     {

@@ -15,7 +15,7 @@ namespace Portal
         {
             if (this.IsPortalRendered(portalDataResponse.PortalId))
                 return;
-            Game.Portal portal = new Game.Portal()
+            Portal portal = new Portal()
             {
                 Id = portalDataResponse.PortalId,
                 ChannelId = portalDataResponse.ChannelId,

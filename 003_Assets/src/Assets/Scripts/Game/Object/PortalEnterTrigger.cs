@@ -6,7 +6,7 @@ namespace Portal
 {
     public class PortalEnterTrigger : MonoBehaviour
     {
-        public Game.Portal Portal;
+        public Portal Portal;
 
         private void OnTriggerEnter2D(Collider2D collision)
         {

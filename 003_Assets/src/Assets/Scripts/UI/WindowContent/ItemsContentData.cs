@@ -8,6 +8,6 @@ namespace UI.WindowContent
         public ItemsContentDataMode Mode;
         public int MerchantId;
         public bool DisplayQuantity = true;
-        public Inventory.Currency Currency = Inventory.Currency.GOLD;
+        public Server.MessageProtocol.Data.Currency Currency = Server.MessageProtocol.Data.Currency.GOLD;
     }
 }

@@ -3,6 +3,7 @@ using NetworkManagement;
 using System.Collections.Generic;
 using Inventory;
 using Server.MessageProtocol;
+using Server.MessageProtocol.Data;
 using UnityEngine;
 using UnityEngine.UI;
 using Localization;

@@ -42,8 +42,8 @@ namespace BuildingArea
             var buildingAreaDataRequest = new BuildingAreaDataRequest();
             buildingAreaDataRequest.BuildingAreaId = GameManager.CurrentChannel.ReferenceId;
 
-            MessageManager.AddAwatedResponse(MessageCode.BuildingAreaDataResponse);
-            MessageManager.SetAwatedResponseExpectedCount(MessageCode.BuildingAreaDataResponse, 1);
+            MessageManager.AddAwatedResponse(BuildingAreaDataResponse.TypeId);
+            MessageManager.SetAwatedResponseExpectedCount(BuildingAreaDataResponse.TypeId, 1);
             NetworkManagement.NetworkManagement.UdpSocket.Send(buildingAreaDataRequest);
         }
 

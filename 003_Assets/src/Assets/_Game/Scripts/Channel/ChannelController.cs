@@ -29,7 +29,7 @@ namespace Channel
                 ChannelId = GameManager.CurrentChannel.Id,
             };
 
-            MessageManager.AddAwatedResponse(MessageCode.ChannelWarpsResponse, warpsRequest);
+            MessageManager.AddAwatedResponse(ChannelWarpsResponse.TypeId, warpsRequest);
             NetworkManagement.NetworkManagement.UdpSocket.Send(warpsRequest);
 
             // Get loot objects
@@ -38,7 +38,7 @@ namespace Channel
                 ChannelId = GameManager.CurrentChannel.Id,
             };
 
-            MessageManager.AddAwatedResponse(MessageCode.ChannelLootObjectsResponse, lootObjectsRequest);
+            MessageManager.AddAwatedResponse(ChannelLootObjectsResponse.TypeId, lootObjectsRequest);
             NetworkManagement.NetworkManagement.UdpSocket.Send(lootObjectsRequest);
 
             // Get channel portals

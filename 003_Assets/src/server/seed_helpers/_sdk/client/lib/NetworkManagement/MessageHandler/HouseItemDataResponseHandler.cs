@@ -33,7 +33,7 @@ namespace NetworkManagement.MessageHandler
             HouseItemDataResponseHandler.lastReceivedMessage = DateTime.Now;
 
             // if data response mode is batch
-            if (houseItemDataResponseMessage.DataResponseMode == Server.MessageProtocol.HouseItemDataResponse.Mode.Group)
+            if (houseItemDataResponseMessage.DataResponseMode == Server.MessageProtocol.HouseItemDataResponse.Mode.AllData)
             {
                 MessageManager.SetAwatedResponseExpectedCount(64, houseItemDataResponseMessage.HouseItemCount);
 
@@ -58,13 +58,13 @@ namespace NetworkManagement.MessageHandler
                     else if (HouseItemDataResponseHandler.houseItems.Count > houseItemDataResponseMessage.HouseItemCount 
                         && houseItemDataResponseMessage.TransmissionId == HouseItemDataResponseHandler.transmissionId)
                     {
-                        houseItemDataResponseMessage.DataResponseMode = Server.MessageProtocol.HouseItemDataResponse.Mode.Single;
+                        houseItemDataResponseMessage.DataResponseMode = Server.MessageProtocol.HouseItemDataResponse.Mode.SingleData;
                     }
                 }
             }
 
             // if data response mode is single
-            if (houseItemDataResponseMessage.DataResponseMode == Server.MessageProtocol.HouseItemDataResponse.Mode.Single)
+            if (houseItemDataResponseMessage.DataResponseMode == Server.MessageProtocol.HouseItemDataResponse.Mode.SingleData)
             {
                 UnityEngine.GameObject houseControllerGameObject = UnityEngine.GameObject.Find("HouseController");
 

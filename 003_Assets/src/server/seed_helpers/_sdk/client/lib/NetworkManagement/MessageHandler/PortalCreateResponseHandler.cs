@@ -16,7 +16,7 @@ namespace NetworkManagement.MessageHandler
             Server.MessageProtocol.PortalCreateResponse portalCreateResponse = (Server.MessageProtocol.PortalCreateResponse)message;
 
             // Play sound effect
-            if (portalCreateResponse.ErrorCode == Server.MessageProtocol.Error.PortalCreateResponseError.Success)
+            if (portalCreateResponse.ErrorCode == Server.MessageProtocol.Error.PortalCreateResponseError.NO_ERROR)
             {
                 UnityEngine.Object
                             .FindObjectOfType<Audio.AudioManager>()

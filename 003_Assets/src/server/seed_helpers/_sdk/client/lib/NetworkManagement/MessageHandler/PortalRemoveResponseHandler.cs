@@ -14,7 +14,7 @@ namespace NetworkManagement.MessageHandler
         {
             Server.MessageProtocol.PortalRemoveResponse portalRemoveResponse = (Server.MessageProtocol.PortalRemoveResponse)message;
 
-            if(portalRemoveResponse.ErrorCode == Server.MessageProtocol.Error.PortalRemoveResponseError.Success)
+            if(portalRemoveResponse.ErrorCode == Server.MessageProtocol.Error.PortalRemoveResponseError.NO_ERROR)
             {
                 PortalController portalController = GameObject.Find("ChannelController").GetComponent<PortalController>();
 

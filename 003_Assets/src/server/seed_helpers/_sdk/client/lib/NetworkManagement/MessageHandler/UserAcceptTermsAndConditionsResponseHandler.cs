@@ -20,12 +20,12 @@ namespace NetworkManagement.MessageHandler
 
             Game.GameManager.CanvasManager.HideCanvas(Game.CanvasName.TermsAndConditions);
 
-            if (userAcceptTermsAndConditionsResponseMessageObject.ErrorCode == UserAcceptTermsAndConditionsResponseError.Success)
+            if (userAcceptTermsAndConditionsResponseMessageObject.ErrorCode == UserAcceptTermsAndConditionsResponseError.NO_ERROR)
             {
                 // Request server list
                 Authentication.AuthenticationMessageProtocol.ServerRequest serverRequest = new Authentication.AuthenticationMessageProtocol.ServerRequest();
 
-                MessageManager.AddAwatedResponse((ushort)Authentication.AuthenticationMessageProtocol.MessageContentsMessageType.ServerResponse, serverRequest);
+                MessageManager.AddAwatedResponse((ushort)Authentication.AuthenticationMessageProtocol.ServerResponse.TypeId, serverRequest);
 
                 NetworkManagement.UdpSocket.Send(serverRequest);    
             }

@@ -16,7 +16,7 @@ namespace NetworkManagement.MessageHandler
         {
             Server.MessageProtocol.UserConnectResponse userConnectResponseMessageObject = (Server.MessageProtocol.UserConnectResponse)message;
 
-            if (userConnectResponseMessageObject.ErrorCode == UserConnectResponseError.Success)
+            if (userConnectResponseMessageObject.ErrorCode == UserConnectResponseError.NO_ERROR)
             {
                 NetworkManagement.IsConnected = true;
                 NetworkManagement.InitTimer();
@@ -25,14 +25,14 @@ namespace NetworkManagement.MessageHandler
                 // Request character selection information
                 CharacterSelectionInformationRequest charSelectInfoReq = new CharacterSelectionInformationRequest();
 
-                MessageManager.AddAwatedResponse((ushort)MessageContentsMessageType.CharacterSelectionInformationResponse, charSelectInfoReq);
+                MessageManager.AddAwatedResponse((ushort)CharacterSelectionInformationResponse.TypeId, charSelectInfoReq);
 
                 NetworkManagement.UdpSocket.Send(charSelectInfoReq);
             }
             else
             {
                 // Clear configuration data
-                if(userConnectResponseMessageObject.ErrorCode == UserConnectResponseError.InvalidSessionId || userConnectResponseMessageObject.ErrorCode == UserConnectResponseError.SessionExpired)
+                if(userConnectResponseMessageObject.ErrorCode == UserConnectResponseError.INVALID_SESSION || userConnectResponseMessageObject.ErrorCode == UserConnectResponseError.SESSION_EXPIRED)
                 {
                     Configuration.Controller.ConfigurationData.SessionId = Guid.Empty;
                     Controller.Save();

@@ -18,8 +18,8 @@ namespace NetworkManagement.MessageHandler
             Authentication.AuthenticationMessageProtocol.UserLoginResponse userLoginResponseMessageObject = (Authentication.AuthenticationMessageProtocol.UserLoginResponse)message;
             
 
-            if (userLoginResponseMessageObject.ErrorCode == UserLoginResponseError.Success
-                || userLoginResponseMessageObject.ErrorCode == UserLoginResponseError.AcceptTermsAndConditions)
+            if (userLoginResponseMessageObject.ErrorCode == UserLoginResponseError.NO_ERROR
+                || userLoginResponseMessageObject.ErrorCode == UserLoginResponseError.TERMS_AND_CONDITIONS_AGREEMENT_OUTSTANDING)
             {
                 // Save session id (well need it later)
                 NetworkManagement.SessionId = userLoginResponseMessageObject.SessionId;
@@ -27,7 +27,7 @@ namespace NetworkManagement.MessageHandler
                 // Save user id (we'll need it later)
                 NetworkManagement.UserId = userLoginResponseMessageObject.UserId;
 
-                if (userLoginResponseMessageObject.ErrorCode == UserLoginResponseError.AcceptTermsAndConditions)
+                if (userLoginResponseMessageObject.ErrorCode == UserLoginResponseError.TERMS_AND_CONDITIONS_AGREEMENT_OUTSTANDING)
                 {
                     Game.GameManager.CanvasManager.ShowCanvas(CanvasName.TermsAndConditions);
                 }
@@ -36,7 +36,7 @@ namespace NetworkManagement.MessageHandler
                     // Request server list
                     Authentication.AuthenticationMessageProtocol.ServerRequest serverRequest = new Authentication.AuthenticationMessageProtocol.ServerRequest();
 
-                    MessageManager.AddAwatedResponse((ushort)Authentication.AuthenticationMessageProtocol.MessageContentsMessageType.ServerResponse, serverRequest);
+                    MessageManager.AddAwatedResponse((ushort)Authentication.AuthenticationMessageProtocol.ServerResponse.TypeId, serverRequest);
 
                     NetworkManagement.UdpSocket.Send(serverRequest);
                 }

@@ -20,7 +20,7 @@ namespace NetworkManagement.MessageHandler
             // Hide create account canvas
             Game.GameManager.CanvasManager.HideCanvas(Game.CanvasName.AccountCreate);
 
-            if (userRegisterResponseMessageObject.ErrorCode == UserRegisterResponseError.Success)
+            if (userRegisterResponseMessageObject.ErrorCode == UserRegisterResponseError.NO_ERROR)
             {
                 Game.GameManager.SuccessMessage = Localization.Manager.GetLocalizedValue("REGISTER_SUCCESS");
             }

@@ -1,0 +1,6 @@
+namespace UI.WindowContent {
+  public enum ConfigurationContentItemType {
+    Slider,
+    Checkbox
+  }
+}

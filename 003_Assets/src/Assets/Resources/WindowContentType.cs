@@ -1,0 +1,10 @@
+namespace UI {
+  public enum WindowContentType {
+    Chat,
+    Configuration,
+    Equipment,
+    Items,
+    Store,
+    Text
+  }
+}

@@ -1,0 +1,8 @@
+namespace Localization
+{
+    public enum Language
+    {
+        English,
+        German
+    }
+}

@@ -1,0 +1,8 @@
+namespace Login
+{
+    public enum MessageBoxType
+    {
+        SUCCESS,
+        ERROR
+    }
+}

@@ -1,0 +1,8 @@
+namespace Login
+{
+    public enum UISelection
+    {
+        UsernameInputField,
+        PasswordInputField
+    }
+}

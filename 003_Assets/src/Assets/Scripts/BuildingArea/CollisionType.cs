@@ -1,0 +1,11 @@
+namespace BuildingArea
+{
+    public enum CollisionType
+    {
+        NoCollision,
+        CollisionWithOffsetUp,
+        CollisionWithOffsetDown,
+        CollisionWithOffsetUpAndDown,
+        FullCollision
+    }
+}

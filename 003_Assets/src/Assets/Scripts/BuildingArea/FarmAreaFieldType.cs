@@ -1,0 +1,9 @@
+namespace BuildingArea
+{
+    public enum FarmAreaFieldType
+    {
+        BLANK,
+        SEEDED,
+        WATERED
+    }
+}

@@ -1,0 +1,10 @@
+namespace BuildingArea
+{
+    public enum PlantType
+    {
+        BLANK,
+        SEEDS,
+        WATER,
+        GROWN
+    }
+}

@@ -1,0 +1,8 @@
+namespace NetworkManagement
+{
+    public enum AwatedResponseListType
+    {
+        Default,
+        Background
+    }
+}

@@ -1,0 +1,9 @@
+using MessageProtocolInterface;
+
+namespace NetworkManagement
+{
+    public interface IMessageHandler
+    {
+        void Execute(IMessage message);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Game
+{
+    public interface Interactable
+    {
+        void Interact();
+    }
+}

@@ -1,0 +1,9 @@
+namespace UI.WindowContent
+{
+    public enum ItemsContentDataMode
+    {
+        View,
+        Buy,
+        Sell
+    }
+}

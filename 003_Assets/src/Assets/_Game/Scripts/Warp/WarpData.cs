@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Warp
+{
+    public class WarpData : MonoBehaviour
+    {
+        public Warp Warp;
+    }
+}

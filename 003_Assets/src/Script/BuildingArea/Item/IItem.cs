@@ -1,0 +1,7 @@
+namespace Items
+{
+    public interface IItem
+    {
+        void Action(Character.Movement characterMovement);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Action
+{
+    public interface IAction
+    {
+        bool CanExecute();
+
+        void Execute(Character.Movement characterMovement);
+    }
+}
