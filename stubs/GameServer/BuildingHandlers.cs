@@ -310,19 +310,10 @@ namespace GameServer
             Lot lot = World.FindLot(house.LotId);
             int areaChannelId = World.BuildingAreaChannel(lot.BuildingAreaId).Id;
             Channel area = World.FindChannel(areaChannelId);
-            // whoever is inside goes out through the door
+            // whoever is inside goes out through the door; who is away finds the town next time
             foreach (Session inside in World.Sessions.FindAll(s => s.InWorld && s.Character.ChannelId == house.ChannelId))
             {
                 MoveCharacter(inside, area, World.WorldX(lot.X + 3), World.WorldY(lot.Y + 8));
-            }
-            foreach (Character character in World.Characters.FindAll(c => c.ChannelId == house.ChannelId))
-            {
-                if (!World.Sessions.Exists(s => s.InWorld && s.Character == character))
-                {
-                    character.ChannelId = areaChannelId;
-                    character.X = World.WorldX(lot.X + 3);
-                    character.Y = World.WorldY(lot.Y + 8);
-                }
             }
             // the furniture goes back to the owner as far as the inventory has room
             Character owner = World.Characters.Find(c => c.Id == house.CharacterId);

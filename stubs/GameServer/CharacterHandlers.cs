@@ -65,13 +65,6 @@ namespace GameServer
                 case LootRequest request:
                     Loot(session, request.LootObjectId);
                     break;
-                case LootObjectDataRequest request:
-                    LootObject lootObject = World.LootObjects.Find(l => l.Id == request.LootObjectId);
-                    if (lootObject != null)
-                    {
-                        Send(session, LootObjectData(lootObject));
-                    }
-                    break;
                 case PortalCreateRequest request:
                     CreatePortal(session, request);
                     break;
@@ -748,7 +741,7 @@ namespace GameServer
         private void EnterPortal(Session session, int portalId)
         {
             Character character = session.Character;
-            Portal portal = World.Portals.Find(p => p.Id == portalId && p.CharacterId == character.Id);
+            Portal portal = World.Portals.Find(p => p.Id == portalId && p.CharacterId == character.Id && p.ChannelId == character.ChannelId);
             Channel target = portal != null ? World.FindChannel(portal.TargetChannelId) : null;
             if (target == null)
             {

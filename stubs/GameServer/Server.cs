@@ -77,7 +77,6 @@ namespace GameServer
             { UserConnectRequest.TypeId, () => new UserConnectRequest() },
             { ChannelLootObjectsRequest.TypeId, () => new ChannelLootObjectsRequest() },
             { LootRequest.TypeId, () => new LootRequest() },
-            { LootObjectDataRequest.TypeId, () => new LootObjectDataRequest() },
             { PortalCreateRequest.TypeId, () => new PortalCreateRequest() },
             { PortalDataRequest.TypeId, () => new PortalDataRequest() },
             { PortalRemoveRequest.TypeId, () => new PortalRemoveRequest() },
@@ -102,10 +101,6 @@ namespace GameServer
         public Server(bool newTerms)
         {
             NewTerms = newTerms;
-        }
-
-        public Server() : this(false)
-        {
         }
 
         public void Start()
