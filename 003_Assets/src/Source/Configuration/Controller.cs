@@ -44,6 +44,7 @@ namespace Configuration
         public static void Load()
         {
             string filePath = Path.Combine(Application.persistentDataPath, "config.dat");
+            saveConfigurationDataThread?.Join();
 
             if (File.Exists(filePath)) {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();

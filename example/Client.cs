@@ -1,0 +1,130 @@
+// The start: plays the Unity player's part. It registers the scenes and prefabs, loads the
+// first scene, runs the frames, and turns typed commands into the player's input.
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Example
+{
+    public static class Client
+    {
+        public const string Commands = "Commands: type NAME TEXT, click NAME, key KEY, hold KEY|NAME SECONDS, wait SECONDS, quit";
+
+        // How long a command's effects (and the servers' answers) are given before the screen prints.
+        private const float Settle = 0.3f;
+
+        public static void Start(string persistentDataPath = null)
+        {
+            if (persistentDataPath != null)
+            {
+                Application.persistentDataPath = persistentDataPath;
+            }
+            LoginScene.Register();
+            WorldScenes.Register();
+            Windows.Register();
+            SceneManager.LoadScene(0);
+            Host.RunFor(1.5f);
+        }
+
+        public static bool Quit
+        {
+            get { return Host.QuitRequested; }
+        }
+
+        public static string Screen()
+        {
+            return ScreenText.Print();
+        }
+
+        public static string Execute(string line)
+        {
+            string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            string command = words.FirstOrDefault();
+            if (command == "quit")
+            {
+                Application.Quit();
+                return string.Empty;
+            }
+            if (command == "wait" && words.Length == 2)
+            {
+                Host.RunFor(Seconds(words[1]));
+                return Screen();
+            }
+            if (words.Length < 2 || (command != "type" && command != "click" && command != "key" && command != "hold"))
+            {
+                return Commands;
+            }
+            GameObject target = Find(words[1]);
+            KeyCode key;
+            bool isKey = Enum.TryParse(words[1], true, out key);
+            if (command == "key" && isKey)
+            {
+                Host.PressKey(key);
+            }
+            else if (command == "hold" && words.Length == 3 && (isKey || target != null))
+            {
+                Hold(isKey ? (GameObject)null : target, key, Seconds(words[2]));
+            }
+            else if (target == null || command == "key" || command == "hold")
+            {
+                return $"Nothing called {words[1]} on the screen.";
+            }
+            else if (command == "click")
+            {
+                Host.Click(target);
+            }
+            else
+            {
+                Type(target, words.Length == 3 ? words[2] : string.Empty);
+            }
+            Host.RunFor(Settle);
+            return Screen();
+        }
+
+        private static float Seconds(string text)
+        {
+            return float.Parse(text, CultureInfo.InvariantCulture);
+        }
+
+        // A control by its object's name, or a button by the text on it.
+        private static GameObject Find(string name)
+        {
+            return GameObject.Find(name)
+                ?? Host.Objects.FirstOrDefault(o => o.activeInHierarchy && o.GetComponent<Button>() != null && o.GetComponentInChildren<Text>()?.text == name);
+        }
+
+        private static void Hold(GameObject target, KeyCode key, float seconds)
+        {
+            if (target == null)
+            {
+                Host.HoldKey(key);
+                Host.RunFor(seconds);
+                Host.ReleaseKey(key);
+            }
+            else
+            {
+                Host.PointerDown(target);
+                Host.RunFor(seconds);
+                Host.PointerUp(target);
+            }
+        }
+
+        private static void Type(GameObject target, string text)
+        {
+            if (target.GetComponent<Dropdown>() is Dropdown dropdown)
+            {
+                int option = dropdown.options.FindIndex(o => o.text == text);
+                Host.Invoke(() => dropdown.value = option < 0 ? int.Parse(text) : option);
+            }
+            else if (target.GetComponent<InputField>() is InputField input)
+            {
+                input.Select();
+                input.ActivateInputField();
+                input.text = text;
+            }
+        }
+    }
+}

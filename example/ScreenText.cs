@@ -1,0 +1,109 @@
+// The start: nothing is drawn, so the screen is printed as text: the active canvases and the
+// open window with their texts and controls, and where the player stands.
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Example
+{
+    internal static class ScreenText
+    {
+        public static string Print()
+        {
+            var text = new StringBuilder();
+            foreach (GameObject canvas in Host.Objects.Where(o => o.transform.parent == null && o.activeInHierarchy && IsCanvas(o)))
+            {
+                text.AppendLine($"[{canvas.name}]");
+                if (canvas.name == "TouchControlController")
+                {
+                    ActionBar(canvas, text);
+                    continue;
+                }
+                foreach (Transform child in canvas.transform)
+                {
+                    Widget(child.gameObject, text);
+                }
+            }
+            GameObject player = GameObject.FindGameObjectWithTag("Player");
+            if (player != null && SceneManager.GetActiveScene().buildIndex > 1)
+            {
+                var channel = Game.GameManager.CurrentChannel;
+                text.AppendLine($"Player in channel {channel.Id} ({channel.ChannelType}) at {Position(player)}");
+            }
+            return text.ToString();
+        }
+
+        private static bool IsCanvas(GameObject root)
+        {
+            return root.name.Contains("Canvas") || root.name == "TouchControlController";
+        }
+
+        private static string Position(GameObject gameObject)
+        {
+            return $"({gameObject.transform.position.x:0.00}, {gameObject.transform.position.y:0.00})";
+        }
+
+        private static void Widget(GameObject widget, StringBuilder text)
+        {
+            if (!widget.activeInHierarchy)
+            {
+                return;
+            }
+            string label = widget.GetComponentInChildren<Text>()?.text;
+            if (widget.GetComponent<InputField>() is InputField input)
+            {
+                string value = widget.name.Contains("Password") ? new string('*', input.text.Length) : input.text;
+                text.AppendLine($"  {widget.name}: \"{value}\"" + (input.text.Length == 0 ? $" ({input.placeholder.GetComponent<Text>().text})" : string.Empty));
+            }
+            else if (widget.GetComponent<Button>() is Button button)
+            {
+                bool off = !button.interactable || !(button.enabled || widget.GetComponent<UI.HoldButton>()?.enabled == true);
+                bool selected = widget.GetComponent<UI.Selectable>()?.IsSelected == true;
+                text.AppendLine($"  {(selected ? ">" : " ")}[{label}] {widget.name}" + (off ? " (off)" : string.Empty));
+            }
+            else if (widget.GetComponent<Toggle>() is Toggle toggle)
+            {
+                text.AppendLine($"  [{(toggle.isOn ? "x" : " ")}] {label} ({widget.name})");
+            }
+            else if (widget.GetComponent<Dropdown>() is Dropdown dropdown)
+            {
+                text.AppendLine($"  {widget.name}: {dropdown.options.ElementAtOrDefault(dropdown.value)?.text} of {string.Join(", ", dropdown.options.Select(o => o.text))}");
+            }
+            else if (widget.GetComponent<Slider>() is Slider slider)
+            {
+                text.AppendLine($"  {widget.name}: {slider.value:0.00} ({slider.minValue:0.##}-{slider.maxValue:0.##})");
+            }
+            else
+            {
+                if (widget.GetComponent<Text>() is Text words && words.text.Length > 0)
+                {
+                    text.AppendLine("  " + words.text.Replace("\n", "\n  ").TrimEnd());
+                }
+                if (widget.GetComponent<Image>() is Image image && image.enabled && image.overrideSprite != null)
+                {
+                    text.AppendLine($"  {widget.name}: {image.overrideSprite.name}");
+                }
+                if (widget.GetComponent<UI.WindowContent.ItemsItem>() is UI.WindowContent.ItemsItem item && item.Item != null)
+                {
+                    text.AppendLine($"  {(item.Selection.enabled ? ">" : " ")}{item.ItemName.text} {item.ItemQuantity.text}");
+                    return;
+                }
+                foreach (Transform child in widget.transform)
+                {
+                    Widget(child.gameObject, text);
+                }
+            }
+        }
+
+        private static void ActionBar(GameObject canvas, StringBuilder text)
+        {
+            var button = canvas.GetComponent<Controls.TouchControlsController>().UseSelectedItemButton;
+            if (button.IconImage.GetComponent<CanvasGroup>().alpha > 0f && button.IconImage.overrideSprite != null)
+            {
+                text.AppendLine($"  Selected item: {button.IconImage.overrideSprite.name} {button.Text.text}");
+            }
+        }
+    }
+}
