@@ -44,5 +44,16 @@ namespace Tests
             Assert.Equal(Authentication.AuthenticationMessageProtocol.UserLoginRequest.TypeId, BitConverter.ToInt32(server.Receive(ref client), 0));
             Assert.True(MessageManager.IsLoading());
         }
+
+        [Fact]
+        public void ALogInWithoutAnswerIsGivenUpAfterItsRetriesAndTheClientDisconnects()
+        {
+            string folder = System.IO.Directory.CreateTempSubdirectory().FullName;
+            using var client = new GameClient(folder);
+
+            Assert.Contains("[LoadingCanvas]", client.Do("type UsernameInputField anna", "type PasswordInputField secret", "click LoginButton"));
+            Assert.DoesNotContain("[LoadingCanvas]", client.Do("wait 21.5"));
+            Assert.Contains("The server does not answer.", client.Screen);
+        }
     }
 }
