@@ -1,5 +1,6 @@
-// The start: `dotnet run --project example` runs the game client in this console. Each typed
-// command is played as the player's input, then the screen is printed.
+// The start: `dotnet run --project example [FOLDER]` runs the game client in this console, with
+// its saved settings in FOLDER. Each typed command is played as the player's input, then the
+// screen is printed.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -11,7 +12,7 @@ namespace Example
     {
         public static void Main(string[] args)
         {
-            Client.Start();
+            Client.Start(args.Length > 0 ? args[0] : null);
             Console.WriteLine(Client.Screen());
             Console.WriteLine(Client.Commands);
 

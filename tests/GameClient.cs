@@ -29,6 +29,11 @@ namespace Tests
             get { return (string)client.GetMethod("Screen").Invoke(null, null); }
         }
 
+        public bool HasQuit
+        {
+            get { return (bool)client.GetProperty("Quit").GetValue(null); }
+        }
+
         public List<string> Errors
         {
             get { return (List<string>)host.GetField("Errors").GetValue(null); }

@@ -372,11 +372,16 @@ namespace GameServer
                 SendTo(gameSocket, sender, new UserConnectResponse { ErrorCode = UserConnectResponseError.INVALID_SESSION });
                 return;
             }
-            // a new connect replaces any binding of this user or of this endpoint
+            // a new connect replaces any binding of this user or of this endpoint; a client of the
+            // user elsewhere is logged out
             foreach (Session old in World.Sessions.FindAll(s => s.Account == account || s.EndPoint.Equals(sender)))
             {
                 LeaveChannel(old, false);
                 World.Sessions.Remove(old);
+                if (!old.EndPoint.Equals(sender))
+                {
+                    SendTo(gameSocket, old.EndPoint, new UserDisconnect());
+                }
             }
             World.Sessions.Add(new Session { EndPoint = sender, Account = account });
             SendTo(gameSocket, sender, new UserConnectResponse { ErrorCode = UserConnectResponseError.NO_ERROR });

@@ -19,6 +19,7 @@ namespace Configuration
                 return;
             }
 
+            saveConfigurationDataThread?.Join();
             saveConfigurationDataThread = new Thread(SaveConfigurationDataThreadWork);
             saveConfigurationDataThread.Start(Path.Combine(Application.persistentDataPath, "config.dat"));
         }
