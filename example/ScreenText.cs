@@ -15,15 +15,21 @@ namespace Example
             var text = new StringBuilder();
             foreach (GameObject canvas in Host.Objects.Where(o => o.transform.parent == null && o.activeInHierarchy && IsCanvas(o)))
             {
-                text.AppendLine($"[{canvas.name}]");
+                var lines = new StringBuilder();
                 if (canvas.name == "TouchControlController")
                 {
-                    ActionBar(canvas, text);
-                    continue;
+                    ActionBar(canvas, lines);
                 }
-                foreach (Transform child in canvas.transform)
+                else
                 {
-                    Widget(child.gameObject, text);
+                    foreach (Transform child in canvas.transform)
+                    {
+                        Widget(child.gameObject, lines);
+                    }
+                }
+                if (lines.Length > 0)
+                {
+                    text.AppendLine($"[{canvas.name}]").Append(lines);
                 }
             }
             GameObject player = GameObject.FindGameObjectWithTag("Player");

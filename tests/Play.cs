@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Tests
 {
     // What a player types for the steps that many jobs begin with.
@@ -15,6 +17,23 @@ namespace Tests
         public static string[] LogIn(string name)
         {
             return new[] { $"type UsernameInputField {name}", "type PasswordInputField secret", "click LoginButton", "wait 0.5" };
+        }
+
+        // A new account on the server stand-in, up to its (empty) list of characters.
+        public static string[] CharacterSelect(string name)
+        {
+            return Register(name).Concat(LogIn(name)).Append("click ConnectButton").Append("wait 0.5").ToArray();
+        }
+
+        public static string[] CreateCharacter(string name)
+        {
+            return new[] { "click CreateCharacterButton", $"type CharacterNameInputField {name}", "click ConfirmButton", "wait 0.5" };
+        }
+
+        // A new account with one character, in the town.
+        public static string[] EnterWorld(string name)
+        {
+            return CharacterSelect(name).Concat(CreateCharacter(name)).Append("click PlayButton").Append("wait 1").ToArray();
         }
     }
 }
