@@ -11,7 +11,7 @@ namespace Example
 {
     public static class Client
     {
-        public const string Commands = "Commands: type NAME TEXT, click NAME, key KEY, hold KEY|NAME SECONDS, wait SECONDS, quit";
+        public const string Commands = "Commands: type NAME TEXT, click NAME, key KEY, hold KEY|NAME SECONDS, scroll AMOUNT, wait SECONDS, quit";
 
         // How long a command's effects (and the servers' answers) are given before the screen prints.
         private const float Settle = 0.3f;
@@ -51,6 +51,12 @@ namespace Example
             if (command == "wait" && words.Length == 2)
             {
                 Host.RunFor(Seconds(words[1]));
+                return Screen();
+            }
+            if (command == "scroll" && words.Length == 2)
+            {
+                Host.Scroll(Seconds(words[1]));
+                Host.RunFor(Settle);
                 return Screen();
             }
             if (words.Length < 2 || (command != "type" && command != "click" && command != "key" && command != "hold"))

@@ -36,14 +36,47 @@ namespace Example
             if (player != null && SceneManager.GetActiveScene().buildIndex > 1)
             {
                 var channel = Game.GameManager.CurrentChannel;
-                text.AppendLine($"Player in channel {channel.Id} ({channel.ChannelType}) at {Position(player)}");
+                var facing = player.transform.GetChild(0).GetComponent<Character.Movement>().CurrentViewDirection;
+                float camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().orthographicSize;
+                text.AppendLine($"Player in channel {channel.Id} ({channel.ChannelType}) at {Position(player)} facing {facing}{Worn(player)}, camera size {camera:0.00}");
+                foreach (GameObject thing in Host.Objects.Where(o => o.activeInHierarchy && o != player))
+                {
+                    World(thing, text);
+                }
             }
             return text.ToString();
+        }
+
+        // What the world shows around the player.
+        private static void World(GameObject thing, StringBuilder text)
+        {
+            string at = " at " + Position(thing);
+            if (thing.GetComponent<Character.Controller>() is Character.Controller character)
+            {
+                string kind = thing.GetComponent<Merchant.Merchant>() != null ? "Merchant" : thing.GetComponent<NPC.Common>() != null ? "NPC" : "Player";
+                text.AppendLine($"  {kind} {character.Username}{at}{Worn(thing)}");
+            }
+            else if (thing.GetComponent<Warp.WarpData>() is Warp.WarpData warp)
+            {
+                text.AppendLine($"  Warp to channel {warp.Warp.TargetChannelId}{at}");
+            }
+            else if (thing.GetComponent<Game.Lootable>() != null)
+            {
+                text.AppendLine($"  Loot{at}");
+            }
         }
 
         private static bool IsCanvas(GameObject root)
         {
             return root.name.Contains("Canvas") || root.name == "TouchControlController";
+        }
+
+        private static string Worn(GameObject character)
+        {
+            var body = character.GetComponent<Character.CharacterBody>();
+            string worn = string.Join(", ", new[] { body.Head, body.Torso, body.Legs, body.Feet }
+                .Where(p => p.GetComponent<Renderer>().enabled).Select(p => $"{p.name.ToLower()} {p.GetComponent<Character.ReSkinAnimation>().spriteSheetName}"));
+            return worn.Length > 0 ? " wearing " + worn : string.Empty;
         }
 
         private static string Position(GameObject gameObject)

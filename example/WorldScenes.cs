@@ -41,7 +41,11 @@ namespace Example
             var channel = Ui.Node("ChannelController");
             channel.AddComponent<ChannelController>().WarpPrefab = Prefab("Warp");
             channel.AddComponent<PortalController>().PortalPrefab = Prefab("Portal");
-            LoginScene.Activate(playerLayer, channel, Ui.Node("LootObjectController").AddComponent<LootObjectController>().gameObject);
+            LoginScene.Activate(
+                playerLayer,
+                channel,
+                Ui.Node("LootObjectController").AddComponent<LootObjectController>().gameObject,
+                Ui.Node("ChannelStatePoll").AddComponent<NetworkManagement.ChannelStatePoll>().gameObject);
             LoginScene.Activate(content);
         }
 
