@@ -43,6 +43,12 @@ namespace Example
         {
             string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             string command = words.FirstOrDefault();
+            if ((command == "click" || command == "hold") && words.Length == 3)
+            {
+                // a button's text may hold spaces: click takes the rest of the line, hold all but the time
+                string rest = line.Trim().Substring(command.Length).Trim();
+                words = command == "click" ? new[] { command, rest } : new[] { command, rest.Substring(0, rest.LastIndexOf(' ')).Trim(), rest.Substring(rest.LastIndexOf(' ') + 1) };
+            }
             if (command == "quit")
             {
                 Application.Quit();

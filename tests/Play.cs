@@ -30,6 +30,12 @@ namespace Tests
             return new[] { "click CreateCharacterButton", $"type CharacterNameInputField {name}", "click ConfirmButton", "wait 0.5" };
         }
 
+        // Opens the inventory and moves the selection down to the item at the index.
+        public static string[] SelectItem(int index)
+        {
+            return new[] { "key I" }.Concat(Enumerable.Repeat("key DownArrow", index)).ToArray();
+        }
+
         // A new account with one character, in the town.
         public static string[] EnterWorld(string name)
         {
