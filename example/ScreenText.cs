@@ -126,7 +126,9 @@ namespace Example
                 }
                 if (widget.GetComponent<UI.WindowContent.ItemsItem>() is UI.WindowContent.ItemsItem item && item.Item != null)
                 {
-                    text.AppendLine($"  {(item.Selection.enabled ? ">" : " ")}{item.ItemName.text} {item.ItemQuantity.text}");
+                    string price = item.ItemPrice.text.Length == 0 ? string.Empty : $" for {item.ItemPrice.text}" + (item.ItemPrice.color.Equals(item.PRICE_CANT_AFFORD) ? " (too dear)" : string.Empty);
+                    string quantity = item.ItemQuantity.text.Length == 0 ? string.Empty : " " + item.ItemQuantity.text;
+                    text.AppendLine($"  {(item.Selection.enabled ? ">" : " ")}{item.ItemName.text}{quantity}{price}");
                     return;
                 }
                 foreach (Transform child in widget.transform)

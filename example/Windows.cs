@@ -78,6 +78,7 @@ namespace Example
             item.Icon = Ui.Image(item.gameObject, "ItemIcon");
             item.ItemName = Ui.Label(item.gameObject, "ItemName");
             item.ItemQuantity = Ui.Label(item.gameObject, "ItemQuantity");
+            item.ItemPrice = Ui.Label(item.gameObject, "ItemPrice");
             return item.gameObject;
         }
 
