@@ -43,6 +43,11 @@ namespace Example
                 {
                     World(thing, text);
                 }
+                int gateFences = Host.Objects.Count(o => o.name == "Fence(Clone)" && o.transform.parent == null);
+                if (gateFences > 0)
+                {
+                    text.AppendLine($"  {gateFences} fences close the gates");
+                }
             }
             return text.ToString();
         }
@@ -63,6 +68,22 @@ namespace Example
             else if (thing.GetComponent<Game.Lootable>() != null)
             {
                 text.AppendLine($"  Loot{at}");
+            }
+            else if (thing.GetComponent<BuildingArea.LotData>() is BuildingArea.LotData lotData)
+            {
+                var lot = lotData.Lot;
+                string state = lot.CharacterId == Game.GameManager.CurrentCharacterId ? "yours" : lot.IsForSale ? $"for sale for {lot.Price}" : "not for sale";
+                int fences = thing.transform.Cast<Transform>().Count(c => c.name == "Fence(Clone)");
+                int signs = thing.GetComponentsInChildren<BuildingArea.SignInteractable>().Length;
+                text.AppendLine($"  Lot {lot.Id}{at}, {lot.Width}x{lot.Height}, {state}, {fences} fences, {signs} sign");
+            }
+            else if (thing.GetComponent<BuildingArea.HouseData>() is BuildingArea.HouseData house)
+            {
+                text.AppendLine($"  House {house.House.Id}{at}");
+            }
+            else if (thing.GetComponent<BuildingArea.FarmAreaFieldData>() is BuildingArea.FarmAreaFieldData field)
+            {
+                text.AppendLine($"  Field {field.FarmAreaField.PlantType}{at}");
             }
         }
 

@@ -36,6 +36,13 @@ namespace Tests
             return new[] { "key I" }.Concat(Enumerable.Repeat("key DownArrow", index)).ToArray();
         }
 
+        // From the new character's place in the town, through the warp and down to the sign of
+        // lot 1 (for sale), facing it.
+        public static readonly string[] GoToLotSign = { "hold W 0.5", "wait 1", "hold A 1.28", "hold S 4.4" };
+
+        // From the sign of lot 1 into the lot, beside the house's place.
+        public static readonly string[] GoIntoLot = { "hold D 2.24", "hold W 0.74" };
+
         // A new account with one character, in the town.
         public static string[] EnterWorld(string name)
         {
