@@ -81,6 +81,14 @@ namespace Example
             {
                 text.AppendLine($"  House {house.House.Id}{at}");
             }
+            else if (thing.GetComponent<BuildingArea.HouseController>() is BuildingArea.HouseController inside)
+            {
+                text.AppendLine($"  Inside house {inside.GetHouse().Id}, {inside.GetHouse().InnerWidth}x{inside.GetHouse().InnerHeight}");
+            }
+            else if (thing.GetComponent<BuildingArea.FurnitureController>() is BuildingArea.FurnitureController furniture)
+            {
+                text.AppendLine($"  {Localization.Manager.GetLocalizedValue($"item_{furniture.HouseItem.ItemId}_name")}{at}");
+            }
             else if (thing.GetComponent<BuildingArea.FarmAreaFieldData>() is BuildingArea.FarmAreaFieldData field)
             {
                 text.AppendLine($"  Field {field.FarmAreaField.PlantType}{at}");

@@ -43,6 +43,12 @@ namespace Tests
         // From the sign of lot 1 into the lot, beside the house's place.
         public static readonly string[] GoIntoLot = { "hold D 2.24", "hold W 0.74" };
 
+        // From the sign of lot 1, bought, with a house built, up to the door and inside.
+        public static readonly string[] BuildHouseAndEnter =
+        {
+            "key E", "key Return", "wait 0.5", "key E", "key Return", "wait 0.5", "hold D 0.64", "hold W 1", "wait 1",
+        };
+
         // A new account with one character, in the town.
         public static string[] EnterWorld(string name)
         {
