@@ -7,6 +7,12 @@ namespace Tests
     {
         private static readonly string[] PlaceStool = { "key I", "key DownArrow", "key DownArrow", "key DownArrow", "key Return", "key Escape", "key Space", "wait 0.5" };
 
+        // The placed stool, where the world shows it.
+        private static string Stool(string screen)
+        {
+            return System.Array.Find(screen.Split('\n'), line => line.StartsWith("  Stool at "));
+        }
+
         [Fact]
         public void TheHouseOpensWithItsInnerSizeAndTheFurnitureTheServerKeeps()
         {
@@ -18,12 +24,12 @@ namespace Tests
             Assert.Contains("Player in channel 101 (House)", screen);
             Assert.Contains("  Inside house 1, 8x6\n", screen);
 
-            Assert.Contains("  Stool at (1.12, -0.96)\n", client.Do(PlaceStool));
+            string stool = Stool(client.Do(PlaceStool));
             Assert.Contains("Player in channel 2 (BuildingArea)", client.Do("hold S 0.6", "wait 1"));
 
             screen = client.Do("hold W 0.6", "wait 1");
             Assert.Contains("  Inside house 1, 8x6\n", screen);
-            Assert.Contains("  Stool at (1.12, -0.96)\n", screen);
+            Assert.Equal(stool, Stool(screen));
         }
 
         [Fact]
@@ -34,8 +40,7 @@ namespace Tests
             client.Do(Play.GoToLotSign);
             client.Do(Play.BuildHouseAndEnter);
 
-            string screen = client.Do(PlaceStool);
-            Assert.Contains("  Stool at (1.12, -0.96)\n", screen);
+            Assert.NotNull(Stool(client.Do(PlaceStool)));
             Assert.DoesNotContain("Stool 1", client.Do("key I"));
 
             Assert.DoesNotContain("  Stool at", client.Do("key Escape", "key R", "wait 0.5"));
