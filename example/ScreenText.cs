@@ -65,6 +65,10 @@ namespace Example
             {
                 text.AppendLine($"  Warp to channel {warp.Warp.TargetChannelId}{at}");
             }
+            else if (thing.GetComponent<Portal.PortalEnterTrigger>() is Portal.PortalEnterTrigger portal)
+            {
+                text.AppendLine($"  Portal ({portal.Portal.Type}){at}");
+            }
             else if (thing.GetComponent<Game.Lootable>() != null)
             {
                 text.AppendLine($"  Loot{at}");

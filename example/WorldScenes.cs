@@ -112,7 +112,9 @@ namespace Example
         private static GameObject Portal()
         {
             var portal = Node("Portal", "Sprites/portal");
-            portal.AddComponent<BoxCollider2D>().isTrigger = true;
+            var area = portal.AddComponent<BoxCollider2D>();
+            area.size = new Vector2(0.32f, 0.32f);
+            area.isTrigger = true;
             portal.AddComponent<ParticleSystem>();
             var enter = portal.AddComponent<PortalEnterTrigger>();
             portal.AddComponent<PortalActionTrigger>().PortalEnterTrigger = enter;
