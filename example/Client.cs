@@ -43,11 +43,17 @@ namespace Example
         {
             string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             string command = words.FirstOrDefault();
-            if ((command == "click" || command == "hold") && words.Length == 3)
+            if ((command == "click" || command == "hold" || command == "type") && words.Length == 3)
             {
-                // a button's text may hold spaces: click takes the rest of the line, hold all but the time
+                // a control's text may hold spaces: click takes the rest of the line, hold all but
+                // the time, type the longest start that names a control
                 string rest = line.Trim().Substring(command.Length).Trim();
-                words = command == "click" ? new[] { command, rest } : new[] { command, rest.Substring(0, rest.LastIndexOf(' ')).Trim(), rest.Substring(rest.LastIndexOf(' ') + 1) };
+                int end = command == "click" ? rest.Length : rest.LastIndexOf(' ');
+                while (command == "type" && end > 0 && Find(rest.Substring(0, end)) == null)
+                {
+                    end = rest.LastIndexOf(' ', end - 1);
+                }
+                words = end <= 0 ? words : new[] { command, rest.Substring(0, end), rest.Substring(end).Trim() }.Where(w => w.Length > 0).ToArray();
             }
             if (command == "quit")
             {
@@ -101,11 +107,15 @@ namespace Example
             return float.Parse(text, CultureInfo.InvariantCulture);
         }
 
-        // A control by its object's name, or a button by the text on it.
+        // A control by its object's name, a button or toggle by the text on it, or an option's
+        // slider or checkbox by the option's label.
         private static GameObject Find(string name)
         {
             return GameObject.Find(name)
-                ?? Host.Objects.FirstOrDefault(o => o.activeInHierarchy && o.GetComponent<Button>() != null && o.GetComponentInChildren<Text>()?.text == name);
+                ?? Host.Objects.FirstOrDefault(o => o.activeInHierarchy && (o.GetComponent<Button>() != null || o.GetComponent<Toggle>() != null) && o.GetComponentInChildren<Text>()?.text == name)
+                ?? Host.Objects.Select(o => o.GetComponent<UI.WindowContent.ConfigurationContentItem>())
+                    .Where(o => o != null && o.gameObject.activeInHierarchy && o.Label.GetComponent<Text>().text == name)
+                    .Select(o => o.Slider != null ? o.Slider : o.Toggle).FirstOrDefault();
         }
 
         private static void Hold(GameObject target, KeyCode key, float seconds)
@@ -130,6 +140,10 @@ namespace Example
             {
                 int option = dropdown.options.FindIndex(o => o.text == text);
                 Host.Invoke(() => dropdown.value = option < 0 ? int.Parse(text) : option);
+            }
+            else if (target.GetComponent<Slider>() is Slider slider)
+            {
+                Host.Invoke(() => slider.value = Seconds(text));
             }
             else if (target.GetComponent<InputField>() is InputField input)
             {

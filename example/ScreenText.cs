@@ -38,7 +38,8 @@ namespace Example
                 var channel = Game.GameManager.CurrentChannel;
                 var facing = player.transform.GetChild(0).GetComponent<Character.Movement>().CurrentViewDirection;
                 float camera = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>().orthographicSize;
-                text.AppendLine($"Player in channel {channel.Id} ({channel.ChannelType}) at {Position(player)} facing {facing}{Worn(player)}, camera size {camera:0.00}");
+                float sfx = Object.FindObjectOfType<Audio.AudioManager>().Sounds.First(sound => sound.Type == Audio.SoundType.Sfx).Source.volume;
+                text.AppendLine($"Player in channel {channel.Id} ({channel.ChannelType}) at {Position(player)} facing {facing}{Worn(player)}, camera size {camera:0.00}, sound effects volume {sfx:0.00}");
                 foreach (GameObject thing in Host.Objects.Where(o => o.activeInHierarchy && o != player))
                 {
                     World(thing, text);
@@ -173,7 +174,12 @@ namespace Example
 
         private static void ActionBar(GameObject canvas, StringBuilder text)
         {
-            var button = canvas.GetComponent<Controls.TouchControlsController>().UseSelectedItemButton;
+            var controls = canvas.GetComponent<Controls.TouchControlsController>();
+            if (controls.Joystick.gameObject.activeInHierarchy)
+            {
+                text.AppendLine("  Joystick");
+            }
+            var button = controls.UseSelectedItemButton;
             if (button.IconImage.GetComponent<CanvasGroup>().alpha > 0f && button.IconImage.overrideSprite != null)
             {
                 text.AppendLine($"  Selected item: {button.IconImage.overrideSprite.name} {button.Text.text}");
