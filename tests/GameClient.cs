@@ -15,6 +15,13 @@ namespace Tests
         private readonly Type client;
         private readonly Type host;
 
+        static GameClient()
+        {
+            // The test's thread plays the player's main thread and sleeps between frames; the
+            // sockets' callbacks must not wait for the pool to grow.
+            System.Threading.ThreadPool.SetMinThreads(16, 16);
+        }
+
         public GameClient(string persistentDataPath)
         {
             var context = new ProgramContext();

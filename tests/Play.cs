@@ -10,7 +10,7 @@ namespace Tests
             return new[]
             {
                 "click RegisterButton", $"type AccountUsernameInputField {name}", "type AccountPasswordInputField secret",
-                $"type EmailInputField {name}@example.org", "click TermsToggle", "click SubmitButton",
+                $"type EmailInputField {name}@example.org", "click TermsToggle", "click SubmitButton", "wait 0.5",
             };
         }
 

@@ -52,9 +52,10 @@ namespace Tests
             Assert.Contains("  Player bob at (0.64, -0.64)", anna.Do("wait 0.3"));
 
             bob.Do("hold S 0.3");
+            string screen = anna.Do("wait 0.3");
             string moved = $"  Player bob at (0.64, {Character("bob").Y:0.00})";
             Assert.NotEqual("  Player bob at (0.64, -0.64)", moved);
-            Assert.Contains(moved, anna.Do("wait 0.3"));
+            Assert.Contains(moved, screen);
 
             bob.Do("key I", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key Return");
             Assert.Contains(moved + " wearing head 1", anna.Do("wait 0.3"));

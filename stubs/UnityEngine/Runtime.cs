@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -230,24 +229,26 @@ namespace UnityEngine
 
         public Ping(string address)
         {
-            Task.Run(() =>
+            Send(address);
+        }
+
+        private async void Send(string address)
+        {
+            try
             {
-                try
+                using (var ping = new System.Net.NetworkInformation.Ping())
                 {
-                    using (var ping = new System.Net.NetworkInformation.Ping())
+                    var reply = await ping.SendPingAsync(address, 1000);
+                    if (reply.Status == System.Net.NetworkInformation.IPStatus.Success)
                     {
-                        var reply = ping.Send(address, 1000);
-                        if (reply.Status == System.Net.NetworkInformation.IPStatus.Success)
-                        {
-                            time = (int)reply.RoundtripTime;
-                        }
+                        time = (int)reply.RoundtripTime;
                     }
                 }
-                catch (Exception)
-                {
-                }
-                isDone = true;
-            });
+            }
+            catch (Exception)
+            {
+            }
+            isDone = true;
         }
     }
 

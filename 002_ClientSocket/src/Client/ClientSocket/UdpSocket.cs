@@ -60,7 +60,10 @@ namespace Client.ClientSocket
                         if (message != null)
                         {
                             message.ParseDataStream(this.DataStream);
-                            this.MessageQueue.Enqueue(message);
+                            lock (this.MessageQueue)
+                            {
+                                this.MessageQueue.Enqueue(message);
+                            }
                         }
                     }
                     catch (ObjectDisposedException)
