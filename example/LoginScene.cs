@@ -29,6 +29,7 @@ namespace Example
             Host.RegisterScene(0, () => Activate(Ui.Node("SplashSequence").AddComponent<SplashSequence>().gameObject));
             Host.RegisterScene(1, Build);
             Prefabs.Register("AccountCreateCanvas", AccountCreateCanvas);
+            Prefabs.Register("TermsAndConditionsCanvas", TermsAndConditionsCanvas);
             Prefabs.Register("CharacterSelectCanvas", CharacterSelectCanvas);
             Prefabs.Register("CharacterDesignerCanvas", CharacterDesignerCanvas);
         }
@@ -53,7 +54,6 @@ namespace Example
                 Ui.Node("NPCDatabase").AddComponent<NPC.NPCDatabase>().gameObject,
                 Ui.Node("MerchantDatabase").AddComponent<Merchant.MerchantDatabase>().gameObject,
                 LoginCanvas(network),
-                TermsAndConditionsCanvas(network),
                 LoadingCanvas(),
                 Ui.Node("WindowCanvas").AddComponent<WindowFactory>().gameObject,
                 MainMenuCanvas(),
@@ -115,12 +115,13 @@ namespace Example
             return canvas;
         }
 
-        private static GameObject TermsAndConditionsCanvas(NetworkManagement.NetworkManagement network)
+        // The accept button calls the NetworkManagement of the running game.
+        private static GameObject TermsAndConditionsCanvas()
         {
             var canvas = Ui.Node("TermsAndConditionsCanvas");
             Ui.Label(canvas, "TermsTitle", "terms_title");
             Ui.Label(canvas, "TermsText", "terms_text");
-            Ui.Button(canvas, "AcceptTermsButton", "accept", network.AcceptTermsAndConditions);
+            Ui.Button(canvas, "AcceptTermsButton", "accept", () => NetworkManagement.NetworkManagement.GetInstance().AcceptTermsAndConditions());
             return canvas;
         }
 

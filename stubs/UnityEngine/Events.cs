@@ -1,5 +1,7 @@
 // Stand-in for Unity (UnityEngine.Events and UnityEngine.EventSystems): events with the
-// listeners code adds and the ones an editor would wire (persistent), and pointer handlers.
+// listeners code adds and the ones an editor would wire (persistent, which a prefab's clone
+// keeps), and pointer handlers.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -10,6 +12,7 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
+    [Serializable]
     public abstract class UnityEventBase
     {
         public void RemoveAllListeners()
@@ -20,10 +23,11 @@ namespace UnityEngine.Events
         internal abstract List<System.Delegate> Listeners { get; }
     }
 
+    [Serializable]
     public class UnityEvent : UnityEventBase
     {
         private readonly List<System.Delegate> listeners = new List<System.Delegate>();
-        private readonly List<UnityAction> persistent = new List<UnityAction>();
+        [SerializeField] private List<UnityAction> persistent = new List<UnityAction>();
 
         internal override List<System.Delegate> Listeners
         {
@@ -54,6 +58,7 @@ namespace UnityEngine.Events
         }
     }
 
+    [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         private readonly List<System.Delegate> listeners = new List<System.Delegate>();

@@ -56,6 +56,7 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
+        [System.Serializable]
         public class ButtonClickedEvent : UnityEvent
         {
         }
@@ -65,6 +66,7 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
+        [System.Serializable]
         public class ToggleEvent : UnityEvent<bool>
         {
         }
@@ -89,6 +91,7 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
+        [System.Serializable]
         public class SliderEvent : UnityEvent<float>
         {
         }
@@ -116,6 +119,7 @@ namespace UnityEngine.UI
 
     public class Dropdown : Selectable
     {
+        [System.Serializable]
         public class DropdownEvent : UnityEvent<int>
         {
         }
