@@ -115,9 +115,14 @@ namespace Example
             var area = portal.AddComponent<BoxCollider2D>();
             area.size = new Vector2(0.32f, 0.32f);
             area.isTrigger = true;
-            portal.AddComponent<ParticleSystem>();
             var enter = portal.AddComponent<PortalEnterTrigger>();
-            portal.AddComponent<PortalActionTrigger>().PortalEnterTrigger = enter;
+            // The owner standing on a tile around the portal can remove it without stepping in.
+            var action = Ui.Node("Action", portal);
+            var around = action.AddComponent<BoxCollider2D>();
+            around.size = new Vector2(5 * Game.GameManager.StepSize, 5 * Game.GameManager.StepSize);
+            around.isTrigger = true;
+            action.AddComponent<ParticleSystem>();
+            action.AddComponent<PortalActionTrigger>().PortalEnterTrigger = enter;
             return portal;
         }
 
