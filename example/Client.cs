@@ -11,7 +11,7 @@ namespace Example
 {
     public static class Client
     {
-        public const string Commands = "Commands: type NAME TEXT, click NAME, key KEY, hold KEY|NAME SECONDS, scroll AMOUNT, wait SECONDS, quit";
+        public const string Commands = "Commands: type NAME TEXT, click NAME, key KEY, hold KEY|NAME SECONDS, scroll AMOUNT, stick X Y SECONDS, pinch AMOUNT, wait SECONDS, quit";
 
         // How long a command's effects (and the servers' answers) are given before the screen prints.
         private const float Settle = 0.3f;
@@ -68,6 +68,27 @@ namespace Example
             if (command == "scroll" && words.Length == 2)
             {
                 Host.Scroll(Seconds(words[1]));
+                Host.RunFor(Settle);
+                return Screen();
+            }
+            if (command == "stick" && words.Length == 3 && words[2].Split(' ').Length == 2)
+            {
+                // the on-screen stick, pushed in a direction for the time, then let go
+                var joystick = UnityEngine.Object.FindObjectOfType<Joystick>();
+                if (joystick == null)
+                {
+                    return "Nothing called Joystick on the screen.";
+                }
+                string[] rest = words[2].Split(' ');
+                joystick.Push(Seconds(words[1]), Seconds(rest[0]));
+                Host.RunFor(Seconds(rest[1]));
+                joystick.Push(0f, 0f);
+                Host.RunFor(Settle);
+                return Screen();
+            }
+            if (command == "pinch" && words.Length == 2)
+            {
+                Host.Pinch(Seconds(words[1]));
                 Host.RunFor(Settle);
                 return Screen();
             }

@@ -239,6 +239,7 @@ namespace Example
             canvas.AddComponent<ControlsButtonManager>();
             touch.Joystick = Ui.Add<Joystick>(canvas, "Joystick");
             touch.Joystick.background = (RectTransform)Ui.Node("JoystickBackground", touch.Joystick.gameObject).transform;
+            touch.Joystick.background.gameObject.SetActive(false);
             touch.ChatToggleButton = ControlsButton(canvas, "ChatToggleButton");
             touch.InventoryToggleButton = ControlsButton(canvas, "InventoryToggleButton");
             touch.CharacterEquipmentButton = ControlsButton(canvas, "CharacterEquipmentButton");

@@ -79,6 +79,18 @@ namespace Tests
         }
 
         [Fact]
+        public void UnderTouchControlsTheStickWalksAndTwoFingersZoom()
+        {
+            using var client = new GameClient(Folder);
+            client.Do(Play.EnterWorld("anna"));
+            client.Do("key Escape", "key Tab", "key Return", "click Touch controls", "key Escape");
+
+            Assert.Contains("Player in channel 1 (UnityScene) at (0.64, -0.64) facing Down", client.Do("hold D 0.5"));
+            Assert.Contains("Player in channel 1 (UnityScene) at (1.14, -0.64) facing Right", client.Do("stick 1 0 0.5"));
+            Assert.Contains("camera size 1.00", client.Do("pinch 100"));
+        }
+
+        [Fact]
         public void ChatMessagesReachBothPlayersAndOlderOnesArePaged()
         {
             using var anna = new GameClient(Folder);

@@ -122,17 +122,23 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         private static HashSet<KeyCode> down = new HashSet<KeyCode>();
         private static float scroll;
+        private static Touch[] pinch = new Touch[0];
+        private static Touch[] touches = new Touch[0];
 
         public static Vector2 mouseScrollDelta { get; private set; }
 
         public static int touchCount
         {
-            get { return 0; }
+            get { return touches.Length; }
         }
 
         public static Touch GetTouch(int index)
         {
-            throw new ArgumentException("Index out of bounds.");
+            if (index < 0 || index >= touches.Length)
+            {
+                throw new ArgumentException("Index out of bounds.");
+            }
+            return touches[index];
         }
 
         public static bool GetKeyDown(KeyCode key)
@@ -185,18 +191,33 @@ namespace UnityEngine
             scroll += y;
         }
 
+        // Two fingers, for one frame, that move apart (a positive amount) or together by the amount.
+        internal static void Pinch(float amount)
+        {
+            float from = Math.Abs(amount);
+            float to = from + amount / 2f;
+            pinch = new[]
+            {
+                new Touch { position = new Vector2(-to, 0f), deltaPosition = new Vector2(from - to, 0f) },
+                new Touch { position = new Vector2(to, 0f), deltaPosition = new Vector2(to - from, 0f) },
+            };
+        }
+
         internal static void BeginFrame()
         {
             down = new HashSet<KeyCode>(pressed);
             pressed.Clear();
             mouseScrollDelta = new Vector2(0f, scroll);
             scroll = 0f;
+            touches = pinch;
+            pinch = new Touch[0];
         }
 
         internal static void EndFrame()
         {
             down.Clear();
             mouseScrollDelta = Vector2.zero;
+            touches = new Touch[0];
         }
 
         internal static void Clear()
@@ -205,6 +226,7 @@ namespace UnityEngine
             pressed.Clear();
             down.Clear();
             scroll = 0f;
+            pinch = new Touch[0];
         }
     }
 
