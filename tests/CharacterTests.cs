@@ -40,7 +40,7 @@ namespace Tests
         {
             using var client = new GameClient(Folder);
 
-            string screen = client.Do(Play.EnterWorld("anna"));
+            string screen = client.Do(Play.EnterWorld("zoë"));
 
             Assert.StartsWith("Player in channel 1 (UnityScene) at (0.64, -0.64)", screen.Substring(screen.IndexOf("Player in")));
             Assert.DoesNotContain("CharacterSelectCanvas", screen);

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using Authentication.AuthenticationMessageProtocol;
 using Authentication.AuthenticationMessageProtocol.Error;
@@ -421,7 +422,7 @@ namespace GameServer
             CharacterCreateResponse response = new CharacterCreateResponse();
             if (!IsValidName(name))
             {
-                // the name field of 4 and 7 is 24 single-byte characters
+                // the name field of 4 and 7 is 24 bytes of UTF-8
                 response.ErrorCode = 2;
             }
             else if (World.Characters.Exists(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)))
@@ -438,13 +439,13 @@ namespace GameServer
 
         private static bool IsValidName(string name)
         {
-            if (name.Length == 0 || name.Length > 24)
+            if (name.Length == 0 || Encoding.UTF8.GetByteCount(name) > 24)
             {
                 return false;
             }
             foreach (char c in name)
             {
-                if (c < ' ' || c > '~')
+                if (char.IsControl(c))
                 {
                     return false;
                 }

@@ -56,6 +56,11 @@ namespace UnityEngine
         {
             return Host.StartCoroutine(this, routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            Host.StopCoroutines(this);
+        }
     }
 
     public class Transform : Component, IEnumerable

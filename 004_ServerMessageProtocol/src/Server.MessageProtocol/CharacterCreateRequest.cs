@@ -40,6 +40,7 @@ namespace Server.MessageProtocol
             if (BytesToCopy > CharacterNameBytesLength)
                 BytesToCopy = CharacterNameBytesLength;
 
+            Array.Clear(CharacterNameBytes, 0, CharacterNameBytes.Length);
             Array.Copy(CharacterNameAux, CharacterNameBytes, BytesToCopy);
 
             AuxList.AddRange(CharacterNameBytes);

@@ -37,7 +37,7 @@ namespace Server.MessageProtocol
             AuxList.AddRange(BitConverter.GetBytes(CharacterDataResponse.TypeId));
             AuxList.AddRange(BitConverter.GetBytes(CharacterId));
             AuxList.AddRange(BitConverter.GetBytes(UserId));
-            AuxList.AddRange(Encoding.UTF8.GetBytes(CharacterName.PadLeft(24, ' ').ToCharArray(), 0, 24));
+            AuxList.AddRange(FixedLengthText.GetBytes(CharacterName, 24));
             AuxList.AddRange(BitConverter.GetBytes(CharacterX));
             AuxList.AddRange(BitConverter.GetBytes(CharacterY));
             AuxList.AddRange(BitConverter.GetBytes(CharacterViewDirection));

@@ -21,7 +21,7 @@ namespace Server.MessageProtocol
             FarmAreaX = BitConverter.ToInt32(dataStream, 8);
             FarmAreaY = BitConverter.ToInt32(dataStream, 12);
             Success = BitConverter.ToBoolean(dataStream, 16);
-            ErrorCode = BitConverter.ToInt32(dataStream, 20);
+            ErrorCode = BitConverter.ToInt32(dataStream, 17);
         }
 
         public byte[] GetDataStream()

@@ -130,6 +130,10 @@ namespace Server.MessageProtocol
                     return new PortalRemoveResponse();
                 case LotSetHomeResponse.TypeId:
                     return new LotSetHomeResponse();
+                case PortalEnterRequest.TypeId:
+                    return new PortalEnterRequest();
+                case PortalEnterResponse.TypeId:
+                    return new PortalEnterResponse();
 
                 // Cases that parse empty data streams
                 case UserDisconnect.TypeId:

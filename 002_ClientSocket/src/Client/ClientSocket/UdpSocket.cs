@@ -33,7 +33,7 @@ namespace Client.ClientSocket
         {
             try
             {
-                this.Socket.EndSend(result);
+                this.Socket.EndSendTo(result);
             }
             catch (Exception)
             {
@@ -77,6 +77,14 @@ namespace Client.ClientSocket
             }
             catch (ObjectDisposedException)
             {
+                return;
+            }
+            catch (SocketException exception)
+            {
+                if (exception.SocketErrorCode == SocketError.OperationAborted)
+                {
+                    return;
+                }
             }
 
             this.DataStream = new byte[1024];

@@ -144,6 +144,9 @@ namespace UI.WindowContent {
           SendChatMessage();
         }
         InitChatMessageInputField();
+        if (TouchScreenKeyboard != null && TouchScreenKeyboard.status == TouchScreenKeyboard.Status.Done) {
+          TouchScreenKeyboard = TouchScreenKeyboard.Open("");
+        }
       }
     }
   }

@@ -146,6 +146,7 @@ namespace BuildingArea
             if (lotAreaToDestroy != null)
             {
                 lotAreas.Remove(lotAreaToDestroy);
+                signs.RemoveAll(sign => sign.GetComponent<SignInteractable>().Lot.Id == lotId);
             }
         }
 

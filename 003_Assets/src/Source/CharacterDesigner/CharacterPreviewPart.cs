@@ -19,7 +19,7 @@ namespace CharacterDesigner
 
             Sprite[] skins = Resources.LoadAll<Sprite>("Characters/" + path);
 
-            if (skin != 0 && skins.Length > 1) {
+            if (skin != 0 && skins.Length > 0) {
                 GetComponent<Image>().overrideSprite = skins[0];
                 gameObject.SetActive(true);
             } else {

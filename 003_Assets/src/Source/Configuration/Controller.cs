@@ -51,7 +51,11 @@ namespace Configuration
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
                 binaryFormatter.Binder = new ConfigurationDataBinder();
                 using (FileStream file = File.OpenRead(filePath)) {
-                    ConfigurationData = (Data)binaryFormatter.Deserialize(file);
+                    try {
+                        ConfigurationData = (Data)binaryFormatter.Deserialize(file);
+                    } catch (SerializationException) when (file.Position == file.Length) {
+                        LoadDefaultConfiguration();
+                    }
 
                     if (ConfigurationData.CameraOrthographicSize > 3f) {
                         ConfigurationData.CameraOrthographicSize = 1.5f;

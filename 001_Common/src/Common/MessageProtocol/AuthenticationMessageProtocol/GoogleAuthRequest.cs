@@ -35,6 +35,7 @@ namespace Authentication.AuthenticationMessageProtocol
             int copylength = textBytes.Length;
             if (copylength > AuthCodeBytesLength)
                 copylength = AuthCodeBytesLength;
+            Array.Clear(AuthCodeBytes, 0, AuthCodeBytes.Length);
             Array.Copy(textBytes, AuthCodeBytes, copylength);
             dataStream.AddRange(AuthCodeBytes);
 
@@ -42,6 +43,7 @@ namespace Authentication.AuthenticationMessageProtocol
             copylength = textBytes.Length;
             if (copylength > VersionBytesLength)
                 copylength = VersionBytesLength;
+            Array.Clear(VersionBytes, 0, VersionBytes.Length);
             Array.Copy(textBytes, VersionBytes, copylength);
             dataStream.AddRange(VersionBytes);
 

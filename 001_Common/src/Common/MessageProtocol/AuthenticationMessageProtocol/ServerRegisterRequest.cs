@@ -49,6 +49,7 @@ namespace Authentication.AuthenticationMessageProtocol
             int copylength = textBytes.Length;
             if (copylength > UsernameBytesLength)
                 copylength = UsernameBytesLength;
+            Array.Clear(UsernameBytes, 0, UsernameBytes.Length);
             Array.Copy(textBytes, UsernameBytes, copylength);
             dataStream.AddRange(UsernameBytes);
 
@@ -56,6 +57,7 @@ namespace Authentication.AuthenticationMessageProtocol
             copylength = textBytes.Length;
             if (copylength > PasswordBytesLength)
                 copylength = PasswordBytesLength;
+            Array.Clear(PasswordBytes, 0, PasswordBytes.Length);
             Array.Copy(textBytes, PasswordBytes, copylength);
             dataStream.AddRange(PasswordBytes);
 
@@ -63,6 +65,7 @@ namespace Authentication.AuthenticationMessageProtocol
             copylength = textBytes.Length;
             if (copylength > VersionBytesLength)
                 copylength = VersionBytesLength;
+            Array.Clear(VersionBytes, 0, VersionBytes.Length);
             Array.Copy(textBytes, VersionBytes, copylength);
             dataStream.AddRange(VersionBytes);
 
@@ -70,6 +73,7 @@ namespace Authentication.AuthenticationMessageProtocol
             copylength = textBytes.Length;
             if (copylength > ServerNameBytesLength)
                 copylength = ServerNameBytesLength;
+            Array.Clear(ServerNameBytes, 0, ServerNameBytes.Length);
             Array.Copy(textBytes, ServerNameBytes, copylength);
             dataStream.AddRange(ServerNameBytes);
 
@@ -77,6 +81,7 @@ namespace Authentication.AuthenticationMessageProtocol
             copylength = textBytes.Length;
             if (copylength > RegionBytesLength)
                 copylength = RegionBytesLength;
+            Array.Clear(RegionBytes, 0, RegionBytes.Length);
             Array.Copy(textBytes, RegionBytes, copylength);
             dataStream.AddRange(RegionBytes);
 

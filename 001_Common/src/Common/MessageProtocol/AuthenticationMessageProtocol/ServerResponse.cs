@@ -35,8 +35,8 @@ namespace Authentication.AuthenticationMessageProtocol
             dataStream.AddRange(BitConverter.GetBytes(Count));
             dataStream.AddRange(BitConverter.GetBytes(Port));
             dataStream.AddRange(Encoding.UTF8.GetBytes(IpAddress.PadLeft(39, ' ').ToCharArray(), 0, 39));
-            dataStream.AddRange(Encoding.UTF8.GetBytes(Name.PadLeft(24, ' ').ToCharArray(), 0, 24));
-            dataStream.AddRange(Encoding.UTF8.GetBytes(Region.PadLeft(24, ' ').ToCharArray(), 0, 24));
+            dataStream.AddRange(MessageProtocolInterface.FixedLengthText.GetBytes(Name, 24));
+            dataStream.AddRange(MessageProtocolInterface.FixedLengthText.GetBytes(Region, 24));
             dataStream.AddRange(Encoding.UTF8.GetBytes(TransmissionId.ToString()));
             dataStream.AddRange(BitConverter.GetBytes(Population));
 

@@ -39,6 +39,7 @@ namespace Authentication.AuthenticationMessageProtocol
             int copylength = textBytes.Length;
             if (copylength > UsernameBytesLength)
                 copylength = UsernameBytesLength;
+            Array.Clear(UsernameBytes, 0, UsernameBytes.Length);
             Array.Copy(textBytes, UsernameBytes, copylength);
             dataStream.AddRange(UsernameBytes);
 
@@ -46,6 +47,7 @@ namespace Authentication.AuthenticationMessageProtocol
             copylength = textBytes.Length;
             if (copylength > PasswordBytesLength)
                 copylength = PasswordBytesLength;
+            Array.Clear(PasswordBytes, 0, PasswordBytes.Length);
             Array.Copy(textBytes, PasswordBytes, copylength);
             dataStream.AddRange(PasswordBytes);
 
@@ -53,6 +55,7 @@ namespace Authentication.AuthenticationMessageProtocol
             copylength = textBytes.Length;
             if (copylength > VersionBytesLength)
                 copylength = VersionBytesLength;
+            Array.Clear(VersionBytes, 0, VersionBytes.Length);
             Array.Copy(textBytes, VersionBytes, copylength);
             dataStream.AddRange(VersionBytes);
 

@@ -205,6 +205,7 @@ namespace Login
 
         private static void SceneManager_ReturnToScreen(Scene arg0, LoadSceneMode arg1)
         {
+            SceneManager.sceneLoaded -= SceneManager_ReturnToScreen;
             global::NetworkManagement.MessageManager.IncreaseAwatedResponseArrivedCount(-1, 1);
         }
     }

@@ -44,8 +44,11 @@ namespace Merchant
 
         public static SerializableMerchant GetMerchantData(int merchantId)
         {
-            SerializableMerchant data = new SerializableMerchant();
-            merchantData.TryGetValue(merchantId, out data);
+            SerializableMerchant data;
+            if (!merchantData.TryGetValue(merchantId, out data))
+            {
+                data = new SerializableMerchant();
+            }
 
             return data;
         }

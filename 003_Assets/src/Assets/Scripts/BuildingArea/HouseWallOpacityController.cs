@@ -16,6 +16,7 @@ namespace BuildingArea
         {
             if (mr != null)
             {
+                StopAllCoroutines();
                 StartCoroutine(FadeTo(0.55f, 1.0f));
             }            
         }
@@ -24,6 +25,7 @@ namespace BuildingArea
         {
             if (mr != null)
             {
+                StopAllCoroutines();
                 StartCoroutine(FadeTo(1.0f, 1.0f));
             }
         }

@@ -37,8 +37,9 @@ namespace NPC
 
         public static SerializableNpc GetNpcData(int npcId)
         {
-            SerializableNpc npc = new SerializableNpc();
-            NPCDatabase.npcData.TryGetValue(npcId, out npc);
+            SerializableNpc npc;
+            if (!NPCDatabase.npcData.TryGetValue(npcId, out npc))
+                npc = new SerializableNpc();
             return npc;
         }
 

@@ -185,7 +185,7 @@ namespace NetworkManagement
                 };
 
             MessageManager.AddAwatedResponse(136, request);
-            MessageManager.SetAwatedResponseExpectedCount(5, 1);
+            MessageManager.SetAwatedResponseExpectedCount(136, 1);
 
             UdpSocket.Connect(AuthenticationServer.IpAddress, AuthenticationServer.Port);
             UdpSocket.Send(request);

@@ -14,7 +14,7 @@ namespace Server.MessageProtocol
         public void ParseDataStream(byte[] dataStream)
         {
             this.Success = BitConverter.ToBoolean(dataStream, 4);
-            this.ErrorCode = BitConverter.ToInt32(dataStream, 8);
+            this.ErrorCode = BitConverter.ToInt32(dataStream, 5);
         }
 
         public byte[] GetDataStream()

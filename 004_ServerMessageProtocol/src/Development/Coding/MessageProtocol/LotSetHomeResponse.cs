@@ -19,6 +19,7 @@ namespace Server.MessageProtocol
 
             bytes.AddRange(BitConverter.GetBytes(TypeId));
             bytes.AddRange(BitConverter.GetBytes(LotId));
+            bytes.AddRange(BitConverter.GetBytes((int)ErrorCode));
 
             return bytes.ToArray();
         }
@@ -31,6 +32,7 @@ namespace Server.MessageProtocol
         public void ParseDataStream(byte[] dataStream)
         {
             LotId = BitConverter.ToInt32(dataStream, 4);
+            ErrorCode = (LotSetHomeResponseError)BitConverter.ToInt32(dataStream, 8);
         }
     }
 }

@@ -31,6 +31,9 @@ namespace ServerSelect
         public void SetAllActive(bool active)
         {
             this.ServerName.gameObject.SetActive(active);
+            this.ServerPopulation.gameObject.SetActive(active);
+            this.ServerRegion.gameObject.SetActive(active);
+            this.ServerPing.gameObject.SetActive(active);
         }
 
         private void Update()

@@ -111,6 +111,8 @@ namespace Channel
                 {
                     warpGameObjects.Remove(gameObjectToRemove);
                 }
+
+                warps.Remove(warp);
             }
         }
 

@@ -54,7 +54,7 @@ namespace Server.MessageProtocol
             dataStream.AddRange(BitConverter.GetBytes(CharacterCount));
 
             dataStream.AddRange(BitConverter.GetBytes(CharacterId));
-            dataStream.AddRange(Encoding.UTF8.GetBytes(CharacterName.PadLeft(24, ' ').ToCharArray(), 0, 24));
+            dataStream.AddRange(FixedLengthText.GetBytes(CharacterName, 24));
             dataStream.AddRange(BitConverter.GetBytes(CharacterChannelId));
 
             dataStream.AddRange(BitConverter.GetBytes(SkinEyes));

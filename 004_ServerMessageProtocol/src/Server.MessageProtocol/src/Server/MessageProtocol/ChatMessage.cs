@@ -46,6 +46,7 @@ namespace Server.MessageProtocol
             if (characterNameBytesLength > CharacterNameBytesLength)
                 characterNameBytesLength = CharacterNameBytesLength;
 
+            Array.Clear(CharacterNameBytes, 0, CharacterNameBytes.Length);
             Array.Copy(characterNameBytes, CharacterNameBytes, characterNameBytesLength);
             dataStream.AddRange(CharacterNameBytes);
 
@@ -56,6 +57,7 @@ namespace Server.MessageProtocol
             if (messageBytesLength > MessageBytesLength)
                 messageBytesLength = MessageBytesLength;
 
+            Array.Clear(MessageBytes, 0, MessageBytes.Length);
             Array.Copy(messageBytes, MessageBytes, messageBytesLength);
             dataStream.AddRange(MessageBytes);
 

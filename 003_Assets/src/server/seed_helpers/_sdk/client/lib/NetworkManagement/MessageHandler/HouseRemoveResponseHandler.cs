@@ -14,7 +14,12 @@ namespace NetworkManagement.MessageHandler
             Server.MessageProtocol.HouseRemoveResponse houseRemoveResponseMessage = (Server.MessageProtocol.HouseRemoveResponse)message;
 
             // Remove house from building area
-            GameObject.Find("BuildingAreaController").GetComponent<BuildingArea.BuildingAreaController>().RemoveHouse(houseRemoveResponseMessage.HouseId);
+            GameObject buildingAreaController = GameObject.Find("BuildingAreaController");
+
+            if (buildingAreaController)
+            {
+                buildingAreaController.GetComponent<BuildingArea.BuildingAreaController>().RemoveHouse(houseRemoveResponseMessage.HouseId);
+            }
         }
     }
 }
