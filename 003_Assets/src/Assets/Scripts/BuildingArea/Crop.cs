@@ -39,7 +39,6 @@ namespace BuildingArea
             FarmAreaFieldData farmAreaFieldContainer = GetComponent<FarmAreaFieldData>();
             GameObject.Find("BuildingAreaController").GetComponent<FarmAreaFieldController>().DestroyFarmField(farmAreaFieldContainer.FarmAreaField.LotId, farmAreaFieldContainer.FarmAreaField.X, farmAreaFieldContainer.FarmAreaField.Y);
             InteractableObjectManager.RemoveInteractableObject(gameObject);
-            GameObject.Find("BuildingAreaController").GetComponent<BuildingAreaController>().RemoveInteractableObject(gameObject);
         }
     }
 }

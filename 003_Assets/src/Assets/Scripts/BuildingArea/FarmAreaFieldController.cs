@@ -53,6 +53,7 @@ namespace BuildingArea
                 FarmAreaFieldSetManager.RemoveSetFarmField(lotId, x, y);
 
                 Destroy(farmAreaFieldGameObject);
+                GetBuildingAreaController().RemoveInteractableObject(farmAreaFieldGameObject);
                 farmAreaFieldGameObjects.Remove(getFarmAreaFieldGameObjectIdentifier(lotId, x, y));
 
                 return true;
