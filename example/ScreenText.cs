@@ -59,7 +59,7 @@ namespace Example
             string at = " at " + Position(thing);
             if (thing.GetComponent<Character.Controller>() is Character.Controller character)
             {
-                string kind = thing.GetComponent<Merchant.Merchant>() != null ? "Merchant" : thing.GetComponent<NPC.Common>() != null ? "NPC" : "Player";
+                string kind = thing.GetComponent<Merchant.Merchant>() != null ? "Merchant" : thing.GetComponent<NPC.NpcController>() != null ? "NPC" : "Player";
                 text.AppendLine($"  {kind} {character.Username}{at}{Worn(thing)}");
             }
             else if (thing.GetComponent<Warp.WarpData>() is Warp.WarpData warp)

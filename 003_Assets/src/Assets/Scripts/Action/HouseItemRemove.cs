@@ -24,19 +24,19 @@ namespace Action
                 return;
             }
 
-            var houseController = GameObject.Find("HouseController");
-            if (houseController == null)
+            var houseControllerObject = GameObject.Find("HouseController");
+            if (houseControllerObject == null)
             {
                 return;
             }
 
-            var house = houseController.GetComponent<HouseController>();
-            if (house.GetHouse().CharacterId != Game.GameManager.CurrentCharacterId)
+            var houseController = houseControllerObject.GetComponent<HouseController>();
+            if (houseController.GetHouse().CharacterId != Game.GameManager.CurrentCharacterId)
             {
                 return;
             }
 
-            var houseItems = house.GetHouseItems();
+            var houseItems = houseController.GetHouseItems();
             var playerPosition = Character.MovementHelper.GetIntPosition(characterMovement);
             int houseItemX = playerPosition.x;
             int houseItemY = playerPosition.y;
@@ -63,7 +63,7 @@ namespace Action
 
                 if (houseItems.Exists(x => x.X == houseItemX && x.Y == houseItemY ))
                 {
-                    house.RemoveHouseItem(houseItemX, houseItemY);
+                    houseController.RemoveHouseItem(houseItemX, houseItemY);
 
                     NetworkManagement.NetworkManagement.UdpSocket.Send(
                         new HouseItemRemoveRequest()

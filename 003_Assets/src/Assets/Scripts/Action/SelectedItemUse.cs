@@ -64,9 +64,9 @@ namespace Action
 
                     case 22:
                     case 23:
-                        var portal = new Teleporter();
-                        portal.Id = selectedItem.Id;
-                        portal.Action(characterMovement);
+                        var teleporter = new Teleporter();
+                        teleporter.Id = selectedItem.Id;
+                        teleporter.Action(characterMovement);
                         break;
                 }
             }

@@ -22,13 +22,13 @@ namespace BuildingArea
             {
                 Execute();
 
-                var responseFarmAreaFieldCropRequest = new Server.MessageProtocol.FarmAreaFieldCropRequest
+                var farmAreaFieldCropRequest = new Server.MessageProtocol.FarmAreaFieldCropRequest
                 {
                     LotId = farmAreaFieldContainer.FarmAreaField.LotId,
                     FarmAreaX = farmAreaFieldContainer.FarmAreaField.X,
                     FarmAreaY = farmAreaFieldContainer.FarmAreaField.Y
                 };
-                NetworkManagement.NetworkManagement.UdpSocket.Send(responseFarmAreaFieldCropRequest);
+                NetworkManagement.NetworkManagement.UdpSocket.Send(farmAreaFieldCropRequest);
 
                 FindObjectOfType<AudioManager>().Play("Loot");
             }

@@ -113,16 +113,16 @@ namespace BuildingArea
 
         public void CreateFarmField(float x, float y, FarmAreaField farmAreaField, GameObject lotAreaGameObject)
         {
-            GameObject farmFieldPrefab = Instantiate(Resources.Load("Field")) as GameObject;
-            farmFieldPrefab.GetComponent<FarmAreaFieldData>().FarmAreaField = farmAreaField;
-            farmFieldPrefab.GetComponent<FarmAreaFieldData>().FieldTop.GetComponent<Renderer>().sortingOrder = GameManager.CurrentCharacterOrder + 5;
-            farmFieldPrefab.GetComponent<FarmAreaFieldData>().FieldBottom.GetComponent<Renderer>().sortingOrder = GameManager.CurrentCharacterOrder - 1;
-            farmFieldPrefab.transform.position = new Vector3(x, y, 0);
+            GameObject farmFieldGameObject = Instantiate(Resources.Load("Field")) as GameObject;
+            farmFieldGameObject.GetComponent<FarmAreaFieldData>().FarmAreaField = farmAreaField;
+            farmFieldGameObject.GetComponent<FarmAreaFieldData>().FieldTop.GetComponent<Renderer>().sortingOrder = GameManager.CurrentCharacterOrder + 5;
+            farmFieldGameObject.GetComponent<FarmAreaFieldData>().FieldBottom.GetComponent<Renderer>().sortingOrder = GameManager.CurrentCharacterOrder - 1;
+            farmFieldGameObject.transform.position = new Vector3(x, y, 0);
 
-            farmAreaFieldGameObjects.Add(getFarmAreaFieldGameObjectIdentifier(farmAreaField), farmFieldPrefab);
+            farmAreaFieldGameObjects.Add(getFarmAreaFieldGameObjectIdentifier(farmAreaField), farmFieldGameObject);
             UpdateFarmField(farmAreaField);
 
-            farmFieldPrefab.transform.SetParent(lotAreaGameObject.transform);
+            farmFieldGameObject.transform.SetParent(lotAreaGameObject.transform);
         }
     }
 }

@@ -20,22 +20,22 @@ namespace BuildingArea
         // Start is called before the first frame update
         void Start()
         {
-            var responseHouseItemsRequest = new HouseItemsRequest
+            var houseItemsRequest = new HouseItemsRequest
             {
                 HouseId = GameManager.CurrentChannel.ReferenceId
             };
 
-            var responseHouseDataRequest = new HouseDataRequest
+            var houseDataRequest = new HouseDataRequest
             {
                 HouseId = GameManager.CurrentChannel.ReferenceId
             };
 
-            MessageManager.AddAwatedResponse(64, responseHouseItemsRequest);
+            MessageManager.AddAwatedResponse(64, houseItemsRequest);
             MessageManager.AddAwatedResponse(108);
             MessageManager.SetAwatedResponseExpectedCount(108, 1);
 
-            NetworkManagement.NetworkManagement.UdpSocket.Send(responseHouseDataRequest);
-            NetworkManagement.NetworkManagement.UdpSocket.Send(responseHouseItemsRequest);
+            NetworkManagement.NetworkManagement.UdpSocket.Send(houseDataRequest);
+            NetworkManagement.NetworkManagement.UdpSocket.Send(houseItemsRequest);
 
             foreach (Transform child in GameObject.Find("Dynamic Item Layer").transform)
             {
@@ -76,9 +76,9 @@ namespace BuildingArea
 
         public GameObject GetHouseItemGameObject(int x, int y)
         {
-            if (houseItemGameObjects.TryGetValue(new Vector2Int(x,y), out GameObject farmAreaFieldGameObject))
+            if (houseItemGameObjects.TryGetValue(new Vector2Int(x,y), out GameObject houseItemGameObject))
             {
-                return farmAreaFieldGameObject;
+                return houseItemGameObject;
             }
             return null;
         }
@@ -111,9 +111,9 @@ namespace BuildingArea
             HouseItem houseItem = houseItems.Find(x => x.X == houseItemX && x.Y == houseItemY);
             if (houseItem != null)
             {
-                if (houseItemGameObjects.TryGetValue(new Vector2Int(houseItemX, houseItemY), out GameObject farmAreaFieldGameObject))
+                if (houseItemGameObjects.TryGetValue(new Vector2Int(houseItemX, houseItemY), out GameObject houseItemGameObject))
                 {
-                    Destroy(farmAreaFieldGameObject);
+                    Destroy(houseItemGameObject);
                     houseItemGameObjects.Remove(new Vector2Int(houseItemX, houseItemY));
                 }
                 houseItems.Remove(houseItem);

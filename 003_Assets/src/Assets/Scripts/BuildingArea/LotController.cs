@@ -203,9 +203,9 @@ namespace BuildingArea
             CreateFence(xMin, yMin + height * 0.16f * -1, "bottom_left", Fence.CollisionSizeDefault, lotArea);
             CreateFence(xMin + width * 0.32f, yMin + height * 0.16f * -1, "bottom_right", Fence.CollisionSizeDefault, lotArea);
 
-            var x2 = xMin + 0.32f;
-            var y2 = yMax + -0.32f;
-            CreateSign(x2, y2, lotArea);
+            var signX = xMin + 0.32f;
+            var signY = yMax + -0.32f;
+            CreateSign(signX, signY, lotArea);
 
             lotAreas.Add(lotArea);
         }

@@ -87,15 +87,15 @@ namespace Character
             target.GetComponent<ReSkinAnimation>().spriteSheetName = skin.ToString();
         }
 
-        public void SetSpriteRendererOrderInLayer(int orderInlayer)
+        public void SetSpriteRendererOrderInLayer(int orderInLayer)
         {
-            setSpriteRendererOrderInLayer(Body, orderInlayer);
-            setSpriteRendererOrderInLayer(Head, orderInlayer + 5);
-            setSpriteRendererOrderInLayer(Hair, orderInlayer + 4);
-            setSpriteRendererOrderInLayer(Torso, orderInlayer + 3);
-            setSpriteRendererOrderInLayer(Eyes, orderInlayer + 6);
-            setSpriteRendererOrderInLayer(Legs, orderInlayer + 2);
-            setSpriteRendererOrderInLayer(Feet, orderInlayer + 1);
+            setSpriteRendererOrderInLayer(Body, orderInLayer);
+            setSpriteRendererOrderInLayer(Head, orderInLayer + 5);
+            setSpriteRendererOrderInLayer(Hair, orderInLayer + 4);
+            setSpriteRendererOrderInLayer(Torso, orderInLayer + 3);
+            setSpriteRendererOrderInLayer(Eyes, orderInLayer + 6);
+            setSpriteRendererOrderInLayer(Legs, orderInLayer + 2);
+            setSpriteRendererOrderInLayer(Feet, orderInLayer + 1);
         }
 
         public void UpdateServerPosition(float x, float y, ViewDirection viewDirection)
@@ -151,13 +151,13 @@ namespace Character
             gameObject.GetComponent<Movement>().Turn(viewDirection);
         }
 
-        private void setServerPosition(GameObject gameObject, float x, float y, float axisRawHorizontal, float axisRawVertival)
+        private void setServerPosition(GameObject gameObject, float x, float y, float axisRawHorizontal, float axisRawVertical)
         {
             var movement = gameObject.GetComponent<Movement>();
 
             movement.ServerPosition = new Vector3(x, y, 0);
             movement.AxisRawHorizontal = axisRawHorizontal;
-            movement.AxisRawVertical = axisRawVertival;
+            movement.AxisRawVertical = axisRawVertical;
         }
 
         private void setSpriteRendererEnabled(GameObject gameObject, bool enabled)

@@ -9,9 +9,9 @@ namespace Controls
 
         void Start()
         {
-            foreach (Transform transform in this.transform)
+            foreach (Transform child in this.transform)
             {
-                ControlsButton controlsButtonComponent = transform.GetComponent<ControlsButton>();
+                ControlsButton controlsButtonComponent = child.GetComponent<ControlsButton>();
                 if (controlsButtonComponent != null)
                 {
                     ControlsButtonList.Add(controlsButtonComponent);

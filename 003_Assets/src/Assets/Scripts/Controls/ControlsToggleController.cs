@@ -18,13 +18,13 @@ namespace Controls
             ControlsToggle.onValueChanged.RemoveAllListeners();
             ControlsToggle.onValueChanged.AddListener(delegate
             {
-               DropdownValueChangedHandler(ControlsToggle);
+               ToggleValueChangedHandler(ControlsToggle);
             });
 
-            DropdownValueChangedHandler(ControlsToggle);
+            ToggleValueChangedHandler(ControlsToggle);
         }
 
-        void DropdownValueChangedHandler(Toggle target)
+        void ToggleValueChangedHandler(Toggle target)
         {
             if (Game.GameManager.IsTouchControlEnabled != target.isOn)
             {

@@ -4,14 +4,14 @@ namespace Loader
 {
     public class CanvasController : MonoBehaviour
     {
-        private static CanvasController loadingCanvasScriptInstance;
+        private static CanvasController canvasControllerInstance;
 
         private void Awake()
         {
             DontDestroyOnLoad(this);
-            if (loadingCanvasScriptInstance == null)
+            if (canvasControllerInstance == null)
             {
-                loadingCanvasScriptInstance = this;
+                canvasControllerInstance = this;
             }
             else
             {

@@ -13,7 +13,7 @@ namespace Localization
         //Loads the given value with the current language
         void Start()
         {
-            this.LoadLocalizatioValue();
+            this.LoadLocalizedValue();
 
             Manager.LocalizedTextRegistry.Add(this);
         }
@@ -22,11 +22,11 @@ namespace Localization
         {
             if (this.LocalizationExpired)
             {
-                this.LoadLocalizatioValue();
+                this.LoadLocalizedValue();
             }
         }
         
-        private void LoadLocalizatioValue()
+        private void LoadLocalizedValue()
         {
             string value = Manager.GetLocalizedValue(key);
 

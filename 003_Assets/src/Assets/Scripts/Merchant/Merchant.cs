@@ -57,13 +57,13 @@ namespace Merchant
 
         private void Buy()
         {
-            MerchantInteractRequest rec = new MerchantInteractRequest
+            MerchantInteractRequest merchantInteractRequest = new MerchantInteractRequest
             {
                 MerchantId = this.CharacterController.Id
             };
 
-            MessageManager.AddAwatedResponse(88, rec, 0, AwatedResponseListType.Background);
-            NetworkManagement.NetworkManagement.UdpSocket.Send(rec);
+            MessageManager.AddAwatedResponse(88, merchantInteractRequest, 0, AwatedResponseListType.Background);
+            NetworkManagement.NetworkManagement.UdpSocket.Send(merchantInteractRequest);
         }
 
         public void Trade()

@@ -7,16 +7,16 @@ using UnityEngine;
 
 namespace NPC
 {
-    public class Common : MonoBehaviour, Interactable
+    public class NpcController : MonoBehaviour, Interactable
     {
         public void Interact()
         {
-            Controller component = this.GetComponent<Controller>();
+            Controller characterController = this.GetComponent<Controller>();
             string fullMessage = string.Empty;
-            TextAsset textAsset = Resources.Load<TextAsset>(string.Format("NPC/Talk/{0}/{1}", (object)GameManager.CurrentLanguage, (object)component.Id));
-            if ((UnityEngine.Object)textAsset != (UnityEngine.Object)null)
+            TextAsset textAsset = Resources.Load<TextAsset>(string.Format("NPC/Talk/{0}/{1}", GameManager.CurrentLanguage, characterController.Id));
+            if (textAsset != null)
                 fullMessage = textAsset.text;
-            UI.WindowFactory.CreateTextWindow(component.Username, fullMessage);
+            UI.WindowFactory.CreateTextWindow(characterController.Username, fullMessage);
         }
 
         private void OnDestroy()

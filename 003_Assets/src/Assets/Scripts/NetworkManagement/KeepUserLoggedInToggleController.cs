@@ -13,11 +13,11 @@ namespace NetworkManagement
         private void Awake()
         {
             this.KeepUserLoggedInToggle.onValueChanged.RemoveAllListeners();
-            this.KeepUserLoggedInToggle.onValueChanged.AddListener((UnityAction<bool>)(a => this.DropdownValueChangedHandler(this.KeepUserLoggedInToggle)));
-            this.DropdownValueChangedHandler(this.KeepUserLoggedInToggle);
+            this.KeepUserLoggedInToggle.onValueChanged.AddListener((UnityAction<bool>)(a => this.ToggleValueChangedHandler(this.KeepUserLoggedInToggle)));
+            this.ToggleValueChangedHandler(this.KeepUserLoggedInToggle);
         }
 
-        private void DropdownValueChangedHandler(Toggle target)
+        private void ToggleValueChangedHandler(Toggle target)
         {
             if (NetworkManagement.KeepUserLoggedIn == target.isOn)
                 return;

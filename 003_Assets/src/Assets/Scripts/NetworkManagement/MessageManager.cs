@@ -54,10 +54,10 @@ namespace NetworkManagement
 
         private static int GetRetryCount(int messageTypeId)
         {
-            int num;
-            if (!MessageManager.retryCountRegistry.TryGetValue(messageTypeId, out num))
-                num = 12;
-            return num;
+            int retryCount;
+            if (!MessageManager.retryCountRegistry.TryGetValue(messageTypeId, out retryCount))
+                retryCount = 12;
+            return retryCount;
         }
 
         private static int GetResendMilliseconds(int messageTypeId)
@@ -160,7 +160,7 @@ namespace NetworkManagement
                 return;
             foreach (AwatedResponseListType type in (AwatedResponseListType[])Enum.GetValues(typeof(AwatedResponseListType)))
             {
-                List<int> intList = new List<int>();
+                List<int> keysToRemove = new List<int>();
                 try
                 {
                     foreach (KeyValuePair<int, AwatedResponse> keyValuePair in MessageManager.getList(type))
@@ -180,7 +180,7 @@ namespace NetworkManagement
                             else
                             {
                                 Debug.Log((object)("CASTE: Can not receive " + (object)keyValuePair.Value.MessageTypeId));
-                                intList.Add(keyValuePair.Key);
+                                keysToRemove.Add(keyValuePair.Key);
                                 if (((IEnumerable<int>)MessageManager.disconnectOnFailRegistry).Contains<int>(keyValuePair.Value.MessageTypeId))
                                 {
                                     this.DisconnectOnFail();
@@ -193,7 +193,7 @@ namespace NetworkManagement
                 {
                     Debug.Log((object)string.Format("CASTE: Awated responses for type {0} was modified while iteration.", (object)type));
                 }
-                foreach (int key in intList)
+                foreach (int key in keysToRemove)
                     MessageManager.getList(type).Remove(key);
             }
             Loader.Controller.DoUpdate = true;

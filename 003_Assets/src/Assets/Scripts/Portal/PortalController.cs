@@ -24,21 +24,21 @@ namespace Portal
                 Y = portalDataResponse.Y,
                 Type = portalDataResponse.Type
             };
-            GameObject gameObject = Object.Instantiate<GameObject>(this.PortalPrefab);
-            gameObject.transform.position = new Vector3((float)portal.X * Game.GameManager.StepSize, (float)portal.Y * Game.GameManager.StepSize * -1f, 0.0f);
-            gameObject.GetComponent<PortalEnterTrigger>().Portal = portal;
-            this.PortalGameObjects.Add(gameObject);
+            GameObject portalGameObject = Object.Instantiate(this.PortalPrefab);
+            portalGameObject.transform.position = new Vector3(portal.X * Game.GameManager.StepSize, portal.Y * Game.GameManager.StepSize * -1f, 0.0f);
+            portalGameObject.GetComponent<PortalEnterTrigger>().Portal = portal;
+            this.PortalGameObjects.Add(portalGameObject);
         }
 
         public void RenderCharacterPortals(int characterId)
         {
-            foreach (PortalDataResponse portalDataResponse in this.PortalData.Where<PortalDataResponse>((System.Func<PortalDataResponse, bool>)(x => x.CharacterId == characterId)))
+            foreach (PortalDataResponse portalDataResponse in this.PortalData.Where(x => x.CharacterId == characterId))
                 this.RenderPortal(portalDataResponse);
         }
 
         public void DestroyCharacterPortals(int characterId)
         {
-            foreach (PortalDataResponse portalDataResponse in this.PortalData.Where<PortalDataResponse>((System.Func<PortalDataResponse, bool>)(x => x.CharacterId == characterId)))
+            foreach (PortalDataResponse portalDataResponse in this.PortalData.Where(x => x.CharacterId == characterId))
                 this.RemovePortal(portalDataResponse.PortalId);
         }
 
@@ -56,35 +56,35 @@ namespace Portal
 
         public void RemovePortal(int portalId)
         {
-            GameObject gameObject = (GameObject)null;
+            GameObject portalGameObjectToRemove = null;
             foreach (GameObject portalGameObject in this.PortalGameObjects)
             {
                 if (portalGameObject.GetComponent<PortalEnterTrigger>().Portal.Id == portalId)
                 {
-                    gameObject = portalGameObject;
+                    portalGameObjectToRemove = portalGameObject;
                     break;
                 }
             }
-            if (!((Object)gameObject != (Object)null))
+            if (portalGameObjectToRemove == null)
                 return;
-            this.PortalGameObjects.Remove(gameObject);
-            Object.Destroy((Object)gameObject);
+            this.PortalGameObjects.Remove(portalGameObjectToRemove);
+            Object.Destroy(portalGameObjectToRemove);
         }
 
         public void RemovePortalData(int portalId)
         {
-            PortalDataResponse portalDataResponse = (PortalDataResponse)null;
-            foreach (PortalDataResponse portalDataResponse1 in this.PortalData)
+            PortalDataResponse portalDataToRemove = null;
+            foreach (PortalDataResponse portalDataResponse in this.PortalData)
             {
-                if (portalDataResponse1.PortalId == portalId)
+                if (portalDataResponse.PortalId == portalId)
                 {
-                    portalDataResponse = portalDataResponse1;
+                    portalDataToRemove = portalDataResponse;
                     break;
                 }
             }
-            if (portalDataResponse == null)
+            if (portalDataToRemove == null)
                 return;
-            this.PortalData.Remove(portalDataResponse);
+            this.PortalData.Remove(portalDataToRemove);
         }
 
         private void OnDestroy()
@@ -92,7 +92,7 @@ namespace Portal
             if (this.PortalGameObjects == null)
                 return;
             foreach (GameObject portalGameObject in this.PortalGameObjects)
-                Object.Destroy((Object)portalGameObject);
+                Object.Destroy(portalGameObject);
         }
     }
 }

@@ -49,9 +49,9 @@ namespace NetworkManagement.MessageHandler
                         .Find("BuildingAreaController")
                         .GetComponent<FarmAreaFieldController>();
 
-                    foreach (FarmAreaField fs in farmAreaFields)
+                    foreach (FarmAreaField field in farmAreaFields)
                     {
-                        farmAreaFieldController.BuildFarmAreaField(fs);
+                        farmAreaFieldController.BuildFarmAreaField(field);
                     }
                 }
             }

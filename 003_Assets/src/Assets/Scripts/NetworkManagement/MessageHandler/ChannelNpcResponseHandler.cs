@@ -52,7 +52,7 @@ namespace NetworkManagement.MessageHandler
                 npcData.ViewDirection);
                 characterBody.SetViewDirection(npcData.ViewDirection);
 
-                npc.AddComponent(typeof(global::NPC.Common));
+                npc.AddComponent(typeof(global::NPC.NpcController));
 
                 InteractableObjectManager.AddInteractableObject(npc);
             }

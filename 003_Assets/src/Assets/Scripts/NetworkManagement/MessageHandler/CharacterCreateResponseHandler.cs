@@ -16,9 +16,9 @@ namespace NetworkManagement.MessageHandler
 
             if (response.Success)
             {
-                var characterDataRequest = new CharacterSelectionInformationRequest();
-                MessageManager.AddAwatedResponse((int)CharacterSelectionInformationResponse.TypeId, characterDataRequest);
-                NetworkManagement.UdpSocket.Send(characterDataRequest);
+                var characterSelectionInformationRequest = new CharacterSelectionInformationRequest();
+                MessageManager.AddAwatedResponse((int)CharacterSelectionInformationResponse.TypeId, characterSelectionInformationRequest);
+                NetworkManagement.UdpSocket.Send(characterSelectionInformationRequest);
                 return;
             }
 

@@ -34,11 +34,11 @@ namespace NetworkManagement.MessageHandler
                                 farmAreaFieldData.FarmAreaField.X == response.FarmAreaFieldX &&
                                 farmAreaFieldData.FarmAreaField.Y == response.FarmAreaFieldY)
                             {
-                                var beCroppedGameObject = interactableObject.GetComponent<Crop>();
+                                var crop = interactableObject.GetComponent<Crop>();
 
-                                if (beCroppedGameObject != null)
+                                if (crop != null)
                                 {
-                                    beCroppedGameObject.Execute();
+                                    crop.Execute();
                                 }
                             }
                         }

@@ -52,13 +52,13 @@ namespace NetworkManagement.MessageHandler
 
                 if (houseGameObject != null)
                 {
-                    HouseController house = houseGameObject.GetComponent<HouseController>();
+                    HouseController houseController = houseGameObject.GetComponent<HouseController>();
 
-                    HouseItem houseItem = house.GetHouseItems().Find(x => x.X == houseItemPlaceResponseMessage.HouseItemX && x.Y == houseItemPlaceResponseMessage.HouseItemY);
+                    HouseItem houseItem = houseController.GetHouseItems().Find(x => x.X == houseItemPlaceResponseMessage.HouseItemX && x.Y == houseItemPlaceResponseMessage.HouseItemY);
 
                     if(houseItem != null)
                     {
-                        house.RemoveHouseItem(houseItem.X, houseItem.Y);
+                        houseController.RemoveHouseItem(houseItem.X, houseItem.Y);
                     }
                 }
             }

@@ -10,10 +10,10 @@ namespace NetworkManagement.MessageHandler
     {
         public void Execute(IMessage message)
         {
-            Server.MessageProtocol.InventoryItemRemoveResponse inventoryItemRemoveReseponse = (Server.MessageProtocol.InventoryItemRemoveResponse)message;
+            Server.MessageProtocol.InventoryItemRemoveResponse inventoryItemRemoveResponse = (Server.MessageProtocol.InventoryItemRemoveResponse)message;
 
             // if response was successful, request new inventory
-            if (inventoryItemRemoveReseponse.Success == true)
+            if (inventoryItemRemoveResponse.Success == true)
             {
                 CharacterInventoryRequest charInvMsg = new CharacterInventoryRequest();
 

@@ -17,8 +17,8 @@ namespace NetworkManagement.MessageHandler
 
             if (buildingAreaController)
             {
-                BuildingArea.LotController bal = buildingAreaController.GetComponent<BuildingArea.LotController>();
-                bal.UpdateLot(new BuildingArea.Lot
+                BuildingArea.LotController lotController = buildingAreaController.GetComponent<BuildingArea.LotController>();
+                lotController.UpdateLot(new BuildingArea.Lot
                 {
                     BuildingAreaId = lotDataResponseMessage.BuildingAreaId,
                     CharacterId = lotDataResponseMessage.CharacterId,

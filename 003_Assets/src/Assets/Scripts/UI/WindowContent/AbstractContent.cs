@@ -11,15 +11,15 @@ namespace UI.WindowContent {
       }
       var index = 0;
       foreach (var actionButton in actionButtons) {
-        var gameObject = Instantiate(
+        var actionButtonObject = Instantiate(
             Resources.Load("WindowContentActionButton")) as GameObject;
-        gameObject.transform.SetParent(ActionsPanel.transform);
-        gameObject.transform.localScale = Vector3.one;
-        gameObject.GetComponent<WindowContentActionButton>().ButtonData =
+        actionButtonObject.transform.SetParent(ActionsPanel.transform);
+        actionButtonObject.transform.localScale = Vector3.one;
+        actionButtonObject.GetComponent<WindowContentActionButton>().ButtonData =
             actionButton;
         if (!Game.GameManager.IsTouchControlEnabled && actionButton.Enabled) {
           Selectable selectable =
-              gameObject.gameObject.AddComponent(typeof(Selectable)) as
+              actionButtonObject.AddComponent(typeof(Selectable)) as
               Selectable;
           selectable.Action = actionButton.Call;
           selectable.Index = index;

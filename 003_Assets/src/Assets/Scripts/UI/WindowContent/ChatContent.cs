@@ -47,13 +47,13 @@ namespace UI.WindowContent {
         FindObjectOfType<Audio.AudioManager>().Play("InventoryPaginate");
       }
     }
-    public void CalculcatePageCount() {
+    public void CalculatePageCount() {
       PageCount = Convert.ToInt32(
           Math.Ceiling(ChatContentData.Messages.Count /
                        Convert.ToDouble(ChatContentData.PageLimit)));
     }
     public void InitMessages() {
-      CalculcatePageCount();
+      CalculatePageCount();
       ChatMessageGameObjects =
           new GameObject[ChatContentData.PageLimit];
       for (int i = 0; i < ChatContentData.PageLimit; i++) {
@@ -106,7 +106,7 @@ namespace UI.WindowContent {
       }
     }
     public void UpdateInformation() {
-      CalculcatePageCount();
+      CalculatePageCount();
       PageInformation.text =
           $"{CurrentPage + 1} / {PageCount}";
     }
