@@ -28,9 +28,7 @@ namespace Configuration
         {
             string filePath = Convert.ToString(param);
 
-            for (bool save = false; !save; save = true) {
-                Save(filePath);
-            }
+            Save(filePath);
         }
 
         private static void Save(string filePath)

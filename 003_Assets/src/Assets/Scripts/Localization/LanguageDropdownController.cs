@@ -66,7 +66,7 @@ namespace Localization
 
             foreach (int item in Enum.GetValues(typeof(Language)))
             {
-                languageOptions.Add(Manager.GetLocalizedValue(string.Format("LANGUAGE_{0}", (int)item)));
+                languageOptions.Add(Manager.GetLocalizedValue(string.Format("LANGUAGE_{0}", item)));
             }
 
             Dropdown.ClearOptions();

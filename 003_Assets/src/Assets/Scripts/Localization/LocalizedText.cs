@@ -35,7 +35,7 @@ namespace Localization
                 value = value.ToUpper();
             }
 
-            base.GetComponent<Text>().text = value;
+            GetComponent<Text>().text = value;
             LocalizationExpired = false;
         }
 

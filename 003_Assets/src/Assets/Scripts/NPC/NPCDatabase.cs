@@ -12,14 +12,14 @@ namespace NPC
 
         private void Awake()
         {
-            UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object)this);
-            if ((UnityEngine.Object)NPCDatabase.npcDatabase == (UnityEngine.Object)null)
+            UnityEngine.Object.DontDestroyOnLoad(this);
+            if (NPCDatabase.npcDatabase == null)
             {
                 NPCDatabase.npcDatabase = this;
             }
             else
             {
-                UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+                UnityEngine.Object.Destroy(this.gameObject);
             }
         }
 
@@ -27,7 +27,7 @@ namespace NPC
         {
             NPCDatabase.npcData = new Dictionary<int, SerializableNpc>();
             TextAsset textAsset = Resources.Load<TextAsset>("NPC/NPCData");
-            if ((UnityEngine.Object)textAsset != (UnityEngine.Object)null)
+            if (textAsset != null)
             {
                 foreach (SerializableNpc serializableNpc in JsonUtility.FromJson<SerializableNpcData>(textAsset.text).items)
                     NPCDatabase.npcData.Add(serializableNpc.id, serializableNpc);

@@ -24,7 +24,7 @@ namespace NetworkManagement
             this.ExpectedCount = -1;
             this.ArrivedCount = 0;
             this.RetryCount = 0;
-            this.Message = (IMessage)new UnknownMessage();
+            this.Message = new UnknownMessage();
         }
     }
 }

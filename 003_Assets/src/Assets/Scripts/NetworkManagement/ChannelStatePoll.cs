@@ -13,10 +13,10 @@ namespace NetworkManagement
             if (!NetworkManagement.IsCharacterSelected)
                 return;
             this.TimeSinceLastSend += Time.deltaTime;
-            if ((double)this.TimeSinceLastSend <= (double)this.SendRate)
+            if (this.TimeSinceLastSend <= this.SendRate)
                 return;
             this.TimeSinceLastSend = 0.0f;
-            NetworkManagement.UdpSocket.Send((MessageProtocolInterface.IMessage)new ChannelStateRequest());
+            NetworkManagement.UdpSocket.Send(new ChannelStateRequest());
         }
     }
 }

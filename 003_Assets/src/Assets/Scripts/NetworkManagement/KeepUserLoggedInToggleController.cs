@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace NetworkManagement
@@ -13,7 +12,7 @@ namespace NetworkManagement
         private void Awake()
         {
             this.KeepUserLoggedInToggle.onValueChanged.RemoveAllListeners();
-            this.KeepUserLoggedInToggle.onValueChanged.AddListener((UnityAction<bool>)(a => this.ToggleValueChangedHandler(this.KeepUserLoggedInToggle)));
+            this.KeepUserLoggedInToggle.onValueChanged.AddListener(a => this.ToggleValueChangedHandler(this.KeepUserLoggedInToggle));
             this.ToggleValueChangedHandler(this.KeepUserLoggedInToggle);
         }
 

@@ -10,129 +10,129 @@ namespace NetworkManagement
             switch (message.GetTypeId())
             {
                 case 1:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterPositionHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterPositionHandler();
                 case 4:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterSelectionInformationResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterSelectionInformationResponseHandler();
                 case 5:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.UserLoginResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.UserLoginResponseHandler();
                 case 7:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterDataResponseHandler();
                 case 9:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ChannelDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.ChannelDataResponseHandler();
                 case 11:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterSelectResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterSelectResponseHandler();
                 case 13:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterBalanceResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterBalanceResponseHandler();
                 case 15:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ChatMessageHandler();
+                    return new global::NetworkManagement.MessageHandler.ChatMessageHandler();
                 case 16:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterLeavesHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterLeavesHandler();
                 case 17:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterEntersHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterEntersHandler();
                 case 20:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterEquipmentResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterEquipmentResponseHandler();
                 case 22:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterInventoryResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterInventoryResponseHandler();
                 case 24:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterCreateResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterCreateResponseHandler();
                 case 26:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.FarmAreaFieldCreateResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.FarmAreaFieldCreateResponseHandler();
                 case 28:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.FarmAreaFieldDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.FarmAreaFieldDataResponseHandler();
                 case 30:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterActionsResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterActionsResponseHandler();
                 case 32:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.BuildingAreaDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.BuildingAreaDataResponseHandler();
                 case 34:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.BuildingAreaLotDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.BuildingAreaLotDataResponseHandler();
                 case 36:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.BuildingAreaFarmAreaFieldDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.BuildingAreaFarmAreaFieldDataResponseHandler();
                 case 40:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.BuildingAreaHouseDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.BuildingAreaHouseDataResponseHandler();
                 case 41:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.UserDisconnectHandler();
+                    return new global::NetworkManagement.MessageHandler.UserDisconnectHandler();
                 case 42:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterEquipmentChangeResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterEquipmentChangeResponseHandler();
                 case 44:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ChannelWarpsResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.ChannelWarpsResponseHandler();
                 case 46:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.WarpDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.WarpDataResponseHandler();
                 case 48:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.HouseBuildResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.HouseBuildResponseHandler();
                 case 50:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.FarmAreaFieldRemoveResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.FarmAreaFieldRemoveResponseHandler();
                 case 52:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.HouseRemoveResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.HouseRemoveResponseHandler();
                 case 54:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.WarpRemoveResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.WarpRemoveResponseHandler();
                 case 58:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.LotBuyResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.LotBuyResponseHandler();
                 case 60:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.LotDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.LotDataResponseHandler();
                 case 62:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.HouseItemPlaceResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.HouseItemPlaceResponseHandler();
                 case 64:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.HouseItemDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.HouseItemDataResponseHandler();
                 case 66:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.HouseItemRemoveResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.HouseItemRemoveResponseHandler();
                 case 67:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.InformationMessageHandler();
+                    return new global::NetworkManagement.MessageHandler.InformationMessageHandler();
                 case 72:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterActionAddResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterActionAddResponseHandler();
                 case 78:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.FarmAreaFieldSowResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.FarmAreaFieldSowResponseHandler();
                 case 80:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.FarmAreaFieldWaterResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.FarmAreaFieldWaterResponseHandler();
                 case 82:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.FarmAreaFieldCropResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.FarmAreaFieldCropResponseHandler();
                 case 84:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ChannelNpcResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.ChannelNpcResponseHandler();
                 case 88:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.MerchantDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.MerchantDataResponseHandler();
                 case 92:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.MerchantItemBuyResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.MerchantItemBuyResponseHandler();
                 case 94:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.InventoryItemRemoveResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.InventoryItemRemoveResponseHandler();
                 case 96:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.MerchantItemsPriceResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.MerchantItemsPriceResponseHandler();
                 case 98:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.MerchantItemsSellResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.MerchantItemsSellResponseHandler();
                 case 108:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.HouseDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.HouseDataResponseHandler();
                 case 109:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.CharacterMoveToPositionHandler();
+                    return new global::NetworkManagement.MessageHandler.CharacterMoveToPositionHandler();
                 case 111:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ChannelStateResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.ChannelStateResponseHandler();
                 case 113:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.UserConnectResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.UserConnectResponseHandler();
                 case 119:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ServerResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.ServerResponseHandler();
                 case 121:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ChannelLootObjectsResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.ChannelLootObjectsResponseHandler();
                 case 123:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.LootResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.LootResponseHandler();
                 case 125:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.LootObjectDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.LootObjectDataResponseHandler();
                 case 127:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.PortalCreateResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.PortalCreateResponseHandler();
                 case 129:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.PortalDataResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.PortalDataResponseHandler();
                 case 131:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.PortalRemoveResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.PortalRemoveResponseHandler();
                 case 135:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.LotSetHomeResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.LotSetHomeResponseHandler();
                 case 139:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.UserRegisterResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.UserRegisterResponseHandler();
                 case 141:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.UserAcceptTermsAndConditionsResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.UserAcceptTermsAndConditionsResponseHandler();
                 case 143:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.ChannelMerchantResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.ChannelMerchantResponseHandler();
                 case 145:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.GooglePlayPurchasePayloadResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.GooglePlayPurchasePayloadResponseHandler();
                 case 147:
-                    return (IMessageHandler)new global::NetworkManagement.MessageHandler.GooglePlayPurchaseKeyResponseHandler();
+                    return new global::NetworkManagement.MessageHandler.GooglePlayPurchaseKeyResponseHandler();
                 default:
-                    return (IMessageHandler)null;
+                    return null;
             }
         }
     }

@@ -27,11 +27,11 @@ namespace NetworkManagement
 
         private void Awake()
         {
-            Object.DontDestroyOnLoad((Object)this);
-            if ((Object)MessageManager.messageManagerInstance == (Object)null)
+            Object.DontDestroyOnLoad(this);
+            if (MessageManager.messageManagerInstance == null)
                 MessageManager.messageManagerInstance = this;
             else
-                Object.Destroy((Object)this.gameObject);
+                Object.Destroy(this.gameObject);
             MessageManager.retryCountRegistry.Clear();
             MessageManager.resendMillisecondsRegistry.Clear();
             MessageManager.retryCountRegistry.Add(2, 6);
@@ -74,7 +74,7 @@ namespace NetworkManagement
             MessageManager.getList(AwatedResponseListType.Default).Clear();
         }
 
-        public static void AddAwatedResponse(int awatedResponseMessageTypeId) => MessageManager.AddAwatedResponse(awatedResponseMessageTypeId, (IMessage)new UnknownMessage());
+        public static void AddAwatedResponse(int awatedResponseMessageTypeId) => MessageManager.AddAwatedResponse(awatedResponseMessageTypeId, new UnknownMessage());
 
         public static void AddAwatedResponse(
           int awatedResponseMessageTypeId,
@@ -101,7 +101,7 @@ namespace NetworkManagement
                 return;
             MessageManager.getList(type).Add(awatedResponseMessageTypeId, new AwatedResponse()
             {
-                Timeout = DateTime.Now.AddMilliseconds((double)MessageManager.GetResendMilliseconds(sentMessage.GetTypeId())),
+                Timeout = DateTime.Now.AddMilliseconds(MessageManager.GetResendMilliseconds(sentMessage.GetTypeId())),
                 MessageTypeId = awatedResponseMessageTypeId,
                 Message = sentMessage,
                 RetryCount = retryCount
@@ -140,7 +140,7 @@ namespace NetworkManagement
                 if (MessageManager.getList(type).TryGetValue(awatedResponseMessageTypeId, out awatedResponse))
                 {
                     awatedResponse.ArrivedCount += increaseBy;
-                    awatedResponse.Timeout = DateTime.Now.AddMilliseconds((double)MessageManager.GetResendMilliseconds(awatedResponse.Message.GetTypeId()));
+                    awatedResponse.Timeout = DateTime.Now.AddMilliseconds(MessageManager.GetResendMilliseconds(awatedResponse.Message.GetTypeId()));
                     if (awatedResponse.ExpectedCount <= -1 || awatedResponse.ArrivedCount < awatedResponse.ExpectedCount)
                         break;
                     MessageManager.getList(type).Remove(awatedResponseMessageTypeId);
@@ -169,19 +169,17 @@ namespace NetworkManagement
                         {
                             if (keyValuePair.Value.RetryCount < MessageManager.GetRetryCount(keyValuePair.Value.Message.GetTypeId()))
                             {
-                                AwatedResponse awatedResponse = keyValuePair.Value;
-                                int retryCount = awatedResponse.RetryCount;
-                                awatedResponse.RetryCount = retryCount + 1;
-                                keyValuePair.Value.Timeout = DateTime.Now.AddMilliseconds((double)MessageManager.GetResendMilliseconds(keyValuePair.Value.Message.GetTypeId()));
+                                keyValuePair.Value.RetryCount++;
+                                keyValuePair.Value.Timeout = DateTime.Now.AddMilliseconds(MessageManager.GetResendMilliseconds(keyValuePair.Value.Message.GetTypeId()));
                                 NetworkManagement.UdpSocket.Send(keyValuePair.Value.Message);
-                                Debug.Log((object)("CASTE: Resending " + (object)keyValuePair.Value.Message.GetTypeId()));
-                                Debug.Log((object)("CASTE: Retry count " + (object)keyValuePair.Value.RetryCount));
+                                Debug.Log("CASTE: Resending " + keyValuePair.Value.Message.GetTypeId());
+                                Debug.Log("CASTE: Retry count " + keyValuePair.Value.RetryCount);
                             }
                             else
                             {
-                                Debug.Log((object)("CASTE: Can not receive " + (object)keyValuePair.Value.MessageTypeId));
+                                Debug.Log("CASTE: Can not receive " + keyValuePair.Value.MessageTypeId);
                                 keysToRemove.Add(keyValuePair.Key);
-                                if (((IEnumerable<int>)MessageManager.disconnectOnFailRegistry).Contains<int>(keyValuePair.Value.MessageTypeId))
+                                if (MessageManager.disconnectOnFailRegistry.Contains(keyValuePair.Value.MessageTypeId))
                                 {
                                     this.DisconnectOnFail();
                                 }
@@ -191,7 +189,7 @@ namespace NetworkManagement
                 }
                 catch (InvalidOperationException ex)
                 {
-                    Debug.Log((object)string.Format("CASTE: Awated responses for type {0} was modified while iteration.", (object)type));
+                    Debug.Log(string.Format("CASTE: Awated responses for type {0} was modified while iteration.", type));
                 }
                 foreach (int key in keysToRemove)
                     MessageManager.getList(type).Remove(key);

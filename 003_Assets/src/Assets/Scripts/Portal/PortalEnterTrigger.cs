@@ -12,7 +12,7 @@ namespace Portal
         {
             if (this.Portal.CharacterId != Game.GameManager.CurrentCharacterId)
                 return;
-            NetworkManagement.NetworkManagement.UdpSocket.Send((MessageProtocolInterface.IMessage)new PortalEnterRequest()
+            NetworkManagement.NetworkManagement.UdpSocket.Send(new PortalEnterRequest()
             {
                 PortalId = this.Portal.Id
             });

@@ -83,8 +83,7 @@ namespace UI {
       var window = gameObject.GetComponent<Window>();
       window.WindowData = windowData;
       window.ContentData = contentData;
-      Window existingWindow = null;
-      if (Game.GameManager.WindowManager.TryGetWindow(windowData.ContentType, out existingWindow)) {
+      if (Game.GameManager.WindowManager.TryGetWindow(windowData.ContentType, out Window existingWindow)) {
         existingWindow.CloseWindow();
       }
       Game.GameManager.WindowManager.AddWindow(window);

@@ -17,7 +17,7 @@ namespace NetworkManagement.MessageHandler
             if (response.Success)
             {
                 var characterSelectionInformationRequest = new CharacterSelectionInformationRequest();
-                MessageManager.AddAwatedResponse((int)CharacterSelectionInformationResponse.TypeId, characterSelectionInformationRequest);
+                MessageManager.AddAwatedResponse(CharacterSelectionInformationResponse.TypeId, characterSelectionInformationRequest);
                 NetworkManagement.UdpSocket.Send(characterSelectionInformationRequest);
                 return;
             }

@@ -51,19 +51,19 @@ namespace NetworkManagement.MessageHandler
                 NetworkManagement.IsCharacterSelected = true;
 
                 // Set awaited responses for channel data and inventory
-                MessageManager.AddAwatedResponse((int)ChannelDataResponse.TypeId);
-                MessageManager.SetAwatedResponseExpectedCount((int)ChannelDataResponse.TypeId, 1);
+                MessageManager.AddAwatedResponse(ChannelDataResponse.TypeId);
+                MessageManager.SetAwatedResponseExpectedCount(ChannelDataResponse.TypeId, 1);
 
                 var channelDataRequest = new ChannelDataRequest();
                 channelDataRequest.ChannelId = data.ChannelId;
                 NetworkManagement.UdpSocket.Send(channelDataRequest);
 
                 var characterInventoryRequest = new CharacterInventoryRequest();
-                MessageManager.AddAwatedResponse((int)CharacterInventoryResponse.TypeId, characterInventoryRequest, 0, AwatedResponseListType.Background);
+                MessageManager.AddAwatedResponse(CharacterInventoryResponse.TypeId, characterInventoryRequest, 0, AwatedResponseListType.Background);
                 NetworkManagement.UdpSocket.Send(characterInventoryRequest);
 
                 var characterActionsRequest = new CharacterActionsRequest();
-                MessageManager.AddAwatedResponse((int)CharacterActionsResponse.TypeId, characterActionsRequest, 0, AwatedResponseListType.Background);
+                MessageManager.AddAwatedResponse(CharacterActionsResponse.TypeId, characterActionsRequest, 0, AwatedResponseListType.Background);
                 NetworkManagement.UdpSocket.Send(characterActionsRequest);
 
                 var characterEquipmentRequest = new CharacterEquipmentRequest();

@@ -38,7 +38,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount((int)CharacterInventoryResponse.TypeId, response.ItemCount);
+            MessageManager.SetAwatedResponseExpectedCount(CharacterInventoryResponse.TypeId, response.ItemCount);
 
             if (response.ItemCount > 0)
             {  

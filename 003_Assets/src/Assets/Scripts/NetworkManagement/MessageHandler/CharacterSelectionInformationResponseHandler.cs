@@ -40,7 +40,7 @@ namespace NetworkManagement.MessageHandler
             lastReceivedMessage = DateTime.Now;
 
 
-            MessageManager.SetAwatedResponseExpectedCount((int)CharacterSelectionInformationResponse.TypeId, response.CharacterCount);
+            MessageManager.SetAwatedResponseExpectedCount(CharacterSelectionInformationResponse.TypeId, response.CharacterCount);
 
             if (!NetworkManagement.IsCharacterSelected && response.CharacterCount > 0)
             {  

@@ -21,7 +21,7 @@ namespace NetworkManagement.MessageHandler
             if (response.Success)
             {
                 var characterInventoryRequest = new CharacterInventoryRequest();
-                MessageManager.AddAwatedResponse((int)CharacterInventoryResponse.TypeId, characterInventoryRequest, 0, AwatedResponseListType.Background);
+                MessageManager.AddAwatedResponse(CharacterInventoryResponse.TypeId, characterInventoryRequest, 0, AwatedResponseListType.Background);
                 NetworkManagement.UdpSocket.Send(characterInventoryRequest);
             }
         }

@@ -23,7 +23,7 @@ namespace NetworkManagement.MessageHandler
                 CharacterInventoryRequest inventoryMessage = new CharacterInventoryRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterInventoryResponse.TypeId,
+                    Server.MessageProtocol.CharacterInventoryResponse.TypeId,
                     inventoryMessage,
                     0, // retry count
                     AwatedResponseListType.Background);
@@ -34,7 +34,7 @@ namespace NetworkManagement.MessageHandler
                 CharacterActionsRequest actionsMessage = new CharacterActionsRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterActionsResponse.TypeId,
+                    Server.MessageProtocol.CharacterActionsResponse.TypeId,
                     actionsMessage,
                     0, // retry count
                     AwatedResponseListType.Background);

@@ -34,7 +34,7 @@ namespace NetworkManagement.MessageHandler
                     CharacterInventoryRequest characterInventoryRequest = new CharacterInventoryRequest();
 
                     MessageManager.AddAwatedResponse(
-                        (ushort)Server.MessageProtocol.CharacterInventoryResponse.TypeId,
+                        Server.MessageProtocol.CharacterInventoryResponse.TypeId,
                         characterInventoryRequest,
                         0, // retry count
                         AwatedResponseListType.Background);
@@ -45,7 +45,7 @@ namespace NetworkManagement.MessageHandler
                     CharacterActionsRequest characterActionsRequest = new CharacterActionsRequest();
 
                     MessageManager.AddAwatedResponse(
-                        (ushort)Server.MessageProtocol.CharacterActionsResponse.TypeId,
+                        Server.MessageProtocol.CharacterActionsResponse.TypeId,
                         characterActionsRequest,
                         0, // retry count
                         AwatedResponseListType.Background);

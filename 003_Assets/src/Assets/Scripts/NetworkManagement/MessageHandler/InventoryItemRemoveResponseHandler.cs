@@ -18,7 +18,7 @@ namespace NetworkManagement.MessageHandler
                 CharacterInventoryRequest charInvMsg = new CharacterInventoryRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterInventoryResponse.TypeId,
+                    Server.MessageProtocol.CharacterInventoryResponse.TypeId,
                     charInvMsg,
                     0, // retry count
                     AwatedResponseListType.Background);
@@ -29,7 +29,7 @@ namespace NetworkManagement.MessageHandler
                 CharacterActionsRequest actionsMessage = new CharacterActionsRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterActionsResponse.TypeId,
+                    Server.MessageProtocol.CharacterActionsResponse.TypeId,
                     actionsMessage,
                     0, // retry count
                     AwatedResponseListType.Background);

@@ -19,7 +19,7 @@ namespace NetworkManagement.MessageHandler
                 CharacterInventoryRequest charInvMsg = new CharacterInventoryRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterInventoryResponse.TypeId,
+                    Server.MessageProtocol.CharacterInventoryResponse.TypeId,
                     charInvMsg,
                     0, // retry count
                     AwatedResponseListType.Background);

@@ -35,7 +35,7 @@ namespace NetworkManagement.MessageHandler
             MerchantDataResponseHandler.lastReceivedMessage = DateTime.Now;
 
             MessageManager.SetAwatedResponseExpectedCount(
-                (ushort)Server.MessageProtocol.MerchantDataResponse.TypeId,
+                Server.MessageProtocol.MerchantDataResponse.TypeId,
                 merchantDataResponseMessage.ItemCount);
 
             MerchantDataResponseHandler.merchantItems.Add(new Inventory.Item

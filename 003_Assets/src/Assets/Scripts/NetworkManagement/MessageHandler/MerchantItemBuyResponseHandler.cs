@@ -20,7 +20,7 @@ namespace NetworkManagement.MessageHandler
                 Server.MessageProtocol.CharacterInventoryRequest charInvMsg = new Server.MessageProtocol.CharacterInventoryRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterInventoryResponse.TypeId,
+                    Server.MessageProtocol.CharacterInventoryResponse.TypeId,
                     charInvMsg,
                     0, // retry count
                     AwatedResponseListType.Background);
@@ -36,7 +36,7 @@ namespace NetworkManagement.MessageHandler
                 CharacterActionsRequest actionsMessage = new CharacterActionsRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterActionsResponse.TypeId,
+                    Server.MessageProtocol.CharacterActionsResponse.TypeId,
                     actionsMessage,
                     0, // retry count
                     AwatedResponseListType.Background);

@@ -19,7 +19,7 @@ namespace NetworkManagement.MessageHandler
                 Server.MessageProtocol.CharacterInventoryRequest charInvMsg = new Server.MessageProtocol.CharacterInventoryRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterInventoryResponse.TypeId,
+                    Server.MessageProtocol.CharacterInventoryResponse.TypeId,
                     charInvMsg,
                     0, // retry count
                     AwatedResponseListType.Background);
@@ -35,7 +35,7 @@ namespace NetworkManagement.MessageHandler
                 CharacterActionsRequest actionsMessage = new CharacterActionsRequest();
 
                 MessageManager.AddAwatedResponse(
-                    (ushort)Server.MessageProtocol.CharacterActionsResponse.TypeId,
+                    Server.MessageProtocol.CharacterActionsResponse.TypeId,
                     actionsMessage,
                     0, // retry count
                     AwatedResponseListType.Background);

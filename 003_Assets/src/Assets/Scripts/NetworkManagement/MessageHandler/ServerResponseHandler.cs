@@ -36,7 +36,7 @@ namespace NetworkManagement.MessageHandler
             ServerResponseHandler.lastReceivedMessage = DateTime.Now;
 
             MessageManager.SetAwatedResponseExpectedCount(
-                (ushort)Authentication.AuthenticationMessageProtocol.ServerResponse.TypeId,
+                Authentication.AuthenticationMessageProtocol.ServerResponse.TypeId,
                 serverResponseMessage.Count);
 
             if (serverResponseMessage.Count > 0)

@@ -25,7 +25,7 @@ namespace NetworkManagement.MessageHandler
                 // Request server list
                 Authentication.AuthenticationMessageProtocol.ServerRequest serverRequest = new Authentication.AuthenticationMessageProtocol.ServerRequest();
 
-                MessageManager.AddAwatedResponse((ushort)Authentication.AuthenticationMessageProtocol.ServerResponse.TypeId, serverRequest);
+                MessageManager.AddAwatedResponse(Authentication.AuthenticationMessageProtocol.ServerResponse.TypeId, serverRequest);
 
                 NetworkManagement.UdpSocket.Send(serverRequest);    
             }

@@ -25,7 +25,7 @@ namespace NetworkManagement.MessageHandler
                 // Request character selection information
                 CharacterSelectionInformationRequest charSelectInfoReq = new CharacterSelectionInformationRequest();
 
-                MessageManager.AddAwatedResponse((ushort)CharacterSelectionInformationResponse.TypeId, charSelectInfoReq);
+                MessageManager.AddAwatedResponse(CharacterSelectionInformationResponse.TypeId, charSelectInfoReq);
 
                 NetworkManagement.UdpSocket.Send(charSelectInfoReq);
             }

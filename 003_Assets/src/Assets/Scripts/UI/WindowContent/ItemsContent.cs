@@ -82,8 +82,8 @@ namespace UI.WindowContent
 
         private void UpdateButtons()
         {
-            this.ButtonUp.enabled = this.CurrentPage == 0 ? false : true;
-            this.ButtonDown.enabled = (this.CurrentPage + 1) >= this.PageCount ? false : true;
+            this.ButtonUp.enabled = this.CurrentPage != 0;
+            this.ButtonDown.enabled = (this.CurrentPage + 1) < this.PageCount;
         }
 
         private bool CanGoToNextPage()
