@@ -41,12 +41,12 @@ namespace Action
             { 
                 switch(selectedItem.Id)
                 {
-                    case 6:
+                    case Pick.Id:
                         var pick = new Pick();
                         pick.Action(characterMovement);
                         break;
 
-                    case 20:
+                    case WateringCan.Id:
                         var wateringCan = new WateringCan();
                         wateringCan.Action(characterMovement);
                         break;

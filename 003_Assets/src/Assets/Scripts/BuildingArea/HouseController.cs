@@ -30,9 +30,9 @@ namespace BuildingArea
                 HouseId = GameManager.CurrentChannel.ReferenceId
             };
 
-            MessageManager.AddAwatedResponse(64, houseItemsRequest);
-            MessageManager.AddAwatedResponse(108);
-            MessageManager.SetAwatedResponseExpectedCount(108, 1);
+            MessageManager.AddAwatedResponse(HouseItemDataResponse.TypeId, houseItemsRequest);
+            MessageManager.AddAwatedResponse(HouseDataResponse.TypeId);
+            MessageManager.SetAwatedResponseExpectedCount(HouseDataResponse.TypeId, 1);
 
             NetworkManagement.NetworkManagement.UdpSocket.Send(houseDataRequest);
             NetworkManagement.NetworkManagement.UdpSocket.Send(houseItemsRequest);

@@ -198,8 +198,8 @@ namespace CharacterDesigner
                 message.CharacterBody = body;
                 message.CharacterHair = hair;
                 message.CharacterEyes = eyes;
-                MessageManager.AddAwatedResponse(24, message);
-                MessageManager.SetAwatedResponseExpectedCount(24, 1);
+                MessageManager.AddAwatedResponse(CharacterCreateResponse.TypeId, message);
+                MessageManager.SetAwatedResponseExpectedCount(CharacterCreateResponse.TypeId, 1);
                 NetworkManagement.NetworkManagement.UdpSocket.Send(message);
             } else {
                 DisplayErrorMessage(Manager.GetLocalizedValue("character_designer_error_0"));

@@ -122,8 +122,8 @@ namespace CharacterSelect
 
             FindObjectOfType<AudioManager>().Play("ButtonClick");
             CharacterSelectRequest message = new CharacterSelectRequest { CharacterId = selectedCharacter.Id };
-            MessageManager.AddAwatedResponse(11, message);
-            MessageManager.SetAwatedResponseExpectedCount(11, 1);
+            MessageManager.AddAwatedResponse(CharacterSelectResponse.TypeId, message);
+            MessageManager.SetAwatedResponseExpectedCount(CharacterSelectResponse.TypeId, 1);
             NetworkManagement.NetworkManagement.UdpSocket.Send(message);
             ClearCharacters();
         }

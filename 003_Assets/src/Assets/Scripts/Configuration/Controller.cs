@@ -55,11 +55,11 @@ namespace Configuration
                         LoadDefaultConfiguration();
                     }
 
-                    if (ConfigurationData.CameraOrthographicSize > 3f) {
-                        ConfigurationData.CameraOrthographicSize = 1.5f;
+                    if (ConfigurationData.CameraOrthographicSize > Game.ConfigurationConstant.CAMERA_ZOOM_MAXIMUM_SIZE) {
+                        ConfigurationData.CameraOrthographicSize = Game.ConfigurationConstant.CAMERA_ZOOM_DEFAULT_SIZE;
                     }
-                    if (ConfigurationData.CameraOrthographicSize < 0.5f) {
-                        ConfigurationData.CameraOrthographicSize = 1.5f;
+                    if (ConfigurationData.CameraOrthographicSize < Game.ConfigurationConstant.CAMERA_ZOOM_MINIMUM_SIZE) {
+                        ConfigurationData.CameraOrthographicSize = Game.ConfigurationConstant.CAMERA_ZOOM_DEFAULT_SIZE;
                     }
 
                     file.Close();
@@ -83,7 +83,7 @@ namespace Configuration
         public static void LoadDefaultConfiguration()
         {
             ConfigurationData.IsTouchControlEnabled = SystemInfo.deviceType != DeviceType.Desktop;
-            ConfigurationData.CameraOrthographicSize = 1.5f;
+            ConfigurationData.CameraOrthographicSize = Game.ConfigurationConstant.CAMERA_ZOOM_DEFAULT_SIZE;
         }
 
         private sealed class ConfigurationDataBinder: SerializationBinder

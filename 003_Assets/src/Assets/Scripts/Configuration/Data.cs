@@ -25,7 +25,7 @@ namespace Configuration
             Language = 0;
             IsTouchControlEnabled = false;
             KeepUserLoggedIn = true;
-            CameraOrthographicSize = 1.5f;
+            CameraOrthographicSize = Game.ConfigurationConstant.CAMERA_ZOOM_DEFAULT_SIZE;
             SfxVolume = 1f;
             SessionId = Guid.Empty;
             UserId = 0;

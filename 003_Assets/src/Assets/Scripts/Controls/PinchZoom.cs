@@ -53,7 +53,7 @@ namespace Controls
         public void SetCameraOrthographicSize(float size)
         {
             Camera.orthographicSize = size;
-            Camera.orthographicSize = Mathf.Clamp(Camera.orthographicSize, 0.5f, 3f);
+            Camera.orthographicSize = Mathf.Clamp(Camera.orthographicSize, Game.ConfigurationConstant.CAMERA_ZOOM_MINIMUM_SIZE, Game.ConfigurationConstant.CAMERA_ZOOM_MAXIMUM_SIZE);
 
             Configuration.Controller.ConfigurationData.CameraOrthographicSize = Camera.orthographicSize;
             Configuration.Controller.Save();

@@ -22,7 +22,7 @@ namespace Items
 
         public void Action(Character.Movement characterMovement)
         {
-            if (Game.GameManager.CurrentChannel.ChannelTypeId != 3)
+            if (Game.GameManager.CurrentChannel.ChannelTypeId != (int)Channel.ChannelType.House)
             {
                 return;
             }

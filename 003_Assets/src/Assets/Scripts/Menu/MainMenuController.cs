@@ -147,8 +147,8 @@ namespace Menu
             {
                 LabelText = Localization.Manager.GetLocalizedValue("camera_distance"),
                 Type = UI.WindowContent.ConfigurationContentItemType.Slider,
-                MinValue = 0.5f,
-                MaxValue = 3f,
+                MinValue = ConfigurationConstant.CAMERA_ZOOM_MINIMUM_SIZE,
+                MaxValue = ConfigurationConstant.CAMERA_ZOOM_MAXIMUM_SIZE,
                 Value = Controller.ConfigurationData.CameraOrthographicSize,
                 OnValueChangeAction = ValueChangeHandler.OptionCameraSizeValueChangeHandler.OnValueChange
             });
@@ -177,8 +177,8 @@ namespace Menu
             FindObjectOfType<AudioManager>().Play("ButtonClick");
             global::NetworkManagement.NetworkManagement.Disconnect();
 
-            global::NetworkManagement.MessageManager.AddAwatedResponse(41, new UserDisconnect());
-            global::NetworkManagement.MessageManager.SetAwatedResponseExpectedCount(41, 1);
+            global::NetworkManagement.MessageManager.AddAwatedResponse(UserDisconnect.TypeId, new UserDisconnect());
+            global::NetworkManagement.MessageManager.SetAwatedResponseExpectedCount(UserDisconnect.TypeId, 1);
 
             Application.Quit();
         }

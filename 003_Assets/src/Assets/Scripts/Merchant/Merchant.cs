@@ -62,7 +62,7 @@ namespace Merchant
                 MerchantId = this.CharacterController.Id
             };
 
-            MessageManager.AddAwatedResponse(88, merchantInteractRequest, 0, AwatedResponseListType.Background);
+            MessageManager.AddAwatedResponse(MerchantDataResponse.TypeId, merchantInteractRequest, 0, AwatedResponseListType.Background);
             NetworkManagement.NetworkManagement.UdpSocket.Send(merchantInteractRequest);
         }
 

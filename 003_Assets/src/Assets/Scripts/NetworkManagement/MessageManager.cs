@@ -12,10 +12,10 @@ namespace NetworkManagement
     {
         private static int[] disconnectOnFailRegistry = new int[4]
         {
-      5,
-      11,
-      24,
-      113
+      Authentication.AuthenticationMessageProtocol.UserLoginResponse.TypeId,
+      CharacterSelectResponse.TypeId,
+      CharacterCreateResponse.TypeId,
+      UserConnectResponse.TypeId
         };
         private static MessageManager messageManagerInstance;
         private static Dictionary<int, AwatedResponse> awatedResponses = new Dictionary<int, AwatedResponse>();
@@ -34,16 +34,16 @@ namespace NetworkManagement
                 Object.Destroy(this.gameObject);
             MessageManager.retryCountRegistry.Clear();
             MessageManager.resendMillisecondsRegistry.Clear();
-            MessageManager.retryCountRegistry.Add(2, 6);
-            MessageManager.resendMillisecondsRegistry.Add(2, 3000);
-            MessageManager.retryCountRegistry.Add(10, 6);
-            MessageManager.resendMillisecondsRegistry.Add(10, 3000);
-            MessageManager.retryCountRegistry.Add(23, 6);
-            MessageManager.resendMillisecondsRegistry.Add(23, 3000);
-            MessageManager.retryCountRegistry.Add(112, 6);
-            MessageManager.resendMillisecondsRegistry.Add(112, 3000);
-            MessageManager.retryCountRegistry.Add(136, 0);
-            MessageManager.resendMillisecondsRegistry.Add(136, 10000);
+            MessageManager.retryCountRegistry.Add(Authentication.AuthenticationMessageProtocol.UserLoginRequest.TypeId, 6);
+            MessageManager.resendMillisecondsRegistry.Add(Authentication.AuthenticationMessageProtocol.UserLoginRequest.TypeId, 3000);
+            MessageManager.retryCountRegistry.Add(CharacterSelectRequest.TypeId, 6);
+            MessageManager.resendMillisecondsRegistry.Add(CharacterSelectRequest.TypeId, 3000);
+            MessageManager.retryCountRegistry.Add(CharacterCreateRequest.TypeId, 6);
+            MessageManager.resendMillisecondsRegistry.Add(CharacterCreateRequest.TypeId, 3000);
+            MessageManager.retryCountRegistry.Add(UserConnectRequest.TypeId, 6);
+            MessageManager.resendMillisecondsRegistry.Add(UserConnectRequest.TypeId, 3000);
+            MessageManager.retryCountRegistry.Add(Authentication.AuthenticationMessageProtocol.GoogleAuthRequest.TypeId, 0);
+            MessageManager.resendMillisecondsRegistry.Add(Authentication.AuthenticationMessageProtocol.GoogleAuthRequest.TypeId, 10000);
         }
 
         private static Dictionary<int, AwatedResponse> getList(
@@ -56,7 +56,7 @@ namespace NetworkManagement
         {
             int retryCount;
             if (!MessageManager.retryCountRegistry.TryGetValue(messageTypeId, out retryCount))
-                retryCount = 12;
+                retryCount = maxRetryCount;
             return retryCount;
         }
 
@@ -64,7 +64,7 @@ namespace NetworkManagement
         {
             int resendMilliseconds;
             if (!MessageManager.resendMillisecondsRegistry.TryGetValue(messageTypeId, out resendMilliseconds))
-                resendMilliseconds = 5000;
+                resendMilliseconds = defaultResendMilliseconds;
             return resendMilliseconds;
         }
 

@@ -133,8 +133,8 @@ namespace NetworkManagement
                     TermsAndConditionsAccepted = termsAndConditionsAccepted
                 };
 
-            MessageManager.AddAwatedResponse(139, request);
-            MessageManager.SetAwatedResponseExpectedCount(139, 1);
+            MessageManager.AddAwatedResponse(Authentication.AuthenticationMessageProtocol.UserRegisterResponse.TypeId, request);
+            MessageManager.SetAwatedResponseExpectedCount(Authentication.AuthenticationMessageProtocol.UserRegisterResponse.TypeId, 1);
 
             UdpSocket.Connect(AuthenticationServer.IpAddress, AuthenticationServer.Port);
             UdpSocket.Send(request);
@@ -149,8 +149,8 @@ namespace NetworkManagement
                     UserId = UserId
                 };
 
-            MessageManager.AddAwatedResponse(141, request);
-            MessageManager.SetAwatedResponseExpectedCount(141, 1);
+            MessageManager.AddAwatedResponse(Authentication.AuthenticationMessageProtocol.UserAcceptTermsAndConditionsResponse.TypeId, request);
+            MessageManager.SetAwatedResponseExpectedCount(Authentication.AuthenticationMessageProtocol.UserAcceptTermsAndConditionsResponse.TypeId, 1);
 
             UdpSocket.Connect(AuthenticationServer.IpAddress, AuthenticationServer.Port);
             UdpSocket.Send(request);
@@ -167,8 +167,8 @@ namespace NetworkManagement
                     KeepUserLoggedIn = KeepUserLoggedIn
                 };
 
-            MessageManager.AddAwatedResponse(5, request);
-            MessageManager.SetAwatedResponseExpectedCount(5, 1);
+            MessageManager.AddAwatedResponse(Authentication.AuthenticationMessageProtocol.UserLoginResponse.TypeId, request);
+            MessageManager.SetAwatedResponseExpectedCount(Authentication.AuthenticationMessageProtocol.UserLoginResponse.TypeId, 1);
 
             UdpSocket.Connect(AuthenticationServer.IpAddress, AuthenticationServer.Port);
             UdpSocket.Send(request);
@@ -200,8 +200,8 @@ namespace NetworkManagement
                 ExtendSessionLifetime = KeepUserLoggedIn
             };
 
-            MessageManager.AddAwatedResponse(113, request);
-            MessageManager.SetAwatedResponseExpectedCount(113, 1);
+            MessageManager.AddAwatedResponse(UserConnectResponse.TypeId, request);
+            MessageManager.SetAwatedResponseExpectedCount(UserConnectResponse.TypeId, 1);
 
             UdpSocket.Connect(GameServer.IpAddress, GameServer.Port);
             UdpSocket.Send(request);

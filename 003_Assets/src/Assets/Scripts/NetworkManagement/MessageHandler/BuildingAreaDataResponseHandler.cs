@@ -13,7 +13,7 @@ namespace NetworkManagement.MessageHandler
             BuildingAreaLotDataRequest request = new BuildingAreaLotDataRequest();
             request.BuildingAreaId = response.BuildingAreaId;
 
-            MessageManager.AddAwatedResponse(34, request);
+            MessageManager.AddAwatedResponse(BuildingAreaLotDataResponse.TypeId, request);
             NetworkManagement.UdpSocket.Send(request);
 
             BuildingArea.BuildingArea buildingArea = new BuildingArea.BuildingArea()

@@ -29,7 +29,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount(36, response.FarmAreaFieldCount);
+            MessageManager.SetAwatedResponseExpectedCount(BuildingAreaFarmAreaFieldDataResponse.TypeId, response.FarmAreaFieldCount);
 
             if (response.FarmAreaFieldCount > 0)
             {

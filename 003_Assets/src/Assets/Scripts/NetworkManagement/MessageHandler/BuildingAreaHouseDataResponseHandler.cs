@@ -30,7 +30,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount(40, response.HouseCount);
+            MessageManager.SetAwatedResponseExpectedCount(BuildingAreaHouseDataResponse.TypeId, response.HouseCount);
 
             if (response.HouseCount > 0)
             {

@@ -31,7 +31,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount(34, response.LotCount);
+            MessageManager.SetAwatedResponseExpectedCount(BuildingAreaLotDataResponse.TypeId, response.LotCount);
 
             if (response.LotCount > 0)
             {
@@ -72,13 +72,13 @@ namespace NetworkManagement.MessageHandler
 
                 farmAreaFieldDataRequest.LotId = l.Id;
                 NetworkManagement.UdpSocket.Send(farmAreaFieldDataRequest);
-                MessageManager.AddAwatedResponse(36, farmAreaFieldDataRequest);
+                MessageManager.AddAwatedResponse(BuildingAreaFarmAreaFieldDataResponse.TypeId, farmAreaFieldDataRequest);
             }
 
             BuildingAreaHouseDataRequest houseDataRequest = new BuildingAreaHouseDataRequest();
             houseDataRequest.BuildingAreaId = GameManager.CurrentChannel.ReferenceId;
             NetworkManagement.UdpSocket.Send(houseDataRequest);
-            MessageManager.AddAwatedResponse(40, houseDataRequest);
+            MessageManager.AddAwatedResponse(BuildingAreaHouseDataResponse.TypeId, houseDataRequest);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount(121, response.Count);
+            MessageManager.SetAwatedResponseExpectedCount(ChannelLootObjectsResponse.TypeId, response.Count);
 
             if (response.Count > 0)
             {

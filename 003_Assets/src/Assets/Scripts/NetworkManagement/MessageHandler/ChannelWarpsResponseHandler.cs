@@ -32,7 +32,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount(44, response.WarpsCount);
+            MessageManager.SetAwatedResponseExpectedCount(ChannelWarpsResponse.TypeId, response.WarpsCount);
 
             if (response.WarpsCount > 0)
             {

@@ -13,7 +13,7 @@ namespace NetworkManagement.MessageHandler
             {
                 CharacterActionsRequest characterActionsRequest = new CharacterActionsRequest();
 
-                MessageManager.AddAwatedResponse(30, characterActionsRequest, 0, AwatedResponseListType.Background);
+                MessageManager.AddAwatedResponse(CharacterActionsResponse.TypeId, characterActionsRequest, 0, AwatedResponseListType.Background);
 
                 NetworkManagement.UdpSocket.Send(characterActionsRequest);
             }

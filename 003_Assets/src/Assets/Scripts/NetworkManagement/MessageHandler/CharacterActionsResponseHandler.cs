@@ -28,7 +28,7 @@ namespace NetworkManagement.MessageHandler
 
             lastReceivedMessage = DateTime.Now;
 
-            MessageManager.SetAwatedResponseExpectedCount(30, characterActionsResponse.CharacterActionCount);
+            MessageManager.SetAwatedResponseExpectedCount(CharacterActionsResponse.TypeId, characterActionsResponse.CharacterActionCount);
 
             if (characterActionsResponse.CharacterActionCount > 0)
             {

@@ -35,7 +35,7 @@ namespace NetworkManagement.MessageHandler
             // if data response mode is batch
             if (houseItemDataResponseMessage.DataResponseMode == Server.MessageProtocol.HouseItemDataResponse.Mode.AllData)
             {
-                MessageManager.SetAwatedResponseExpectedCount(64, houseItemDataResponseMessage.HouseItemCount);
+                MessageManager.SetAwatedResponseExpectedCount(Server.MessageProtocol.HouseItemDataResponse.TypeId, houseItemDataResponseMessage.HouseItemCount);
 
                 if (houseItemDataResponseMessage.HouseItemCount > 0)
                 {
