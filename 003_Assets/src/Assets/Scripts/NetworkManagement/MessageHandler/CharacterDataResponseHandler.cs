@@ -1,6 +1,5 @@
 using System;
 using Portal;
-using Script;
 using Server.MessageProtocol;
 using MessageProtocolInterface;
 using UnityEngine;

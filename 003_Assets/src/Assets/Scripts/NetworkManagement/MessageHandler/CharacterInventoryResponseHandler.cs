@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Portal;
-using Script;
 using Server.MessageProtocol;
 using MessageProtocolInterface;
 using UnityEngine;

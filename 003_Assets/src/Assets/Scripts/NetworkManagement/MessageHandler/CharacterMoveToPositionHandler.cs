@@ -1,5 +1,4 @@
 using Portal;
-using Script;
 using Server.MessageProtocol;
 using MessageProtocolInterface;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Linq;
 using Portal;
-using Script;
 using Server.MessageProtocol;
 using MessageProtocolInterface;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using Script;
 using Server.MessageProtocol;
 using MessageProtocolInterface;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Script;
 using Authentication.AuthenticationMessageProtocol;
 using MessageProtocolInterface;
 using UnityEngine;

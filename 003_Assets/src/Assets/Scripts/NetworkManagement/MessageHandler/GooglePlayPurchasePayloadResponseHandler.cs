@@ -1,4 +1,3 @@
-using Script;
 using Authentication.AuthenticationMessageProtocol;
 using MessageProtocolInterface;
 using UnityEngine;

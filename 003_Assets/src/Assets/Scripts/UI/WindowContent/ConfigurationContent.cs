@@ -1,6 +1,5 @@
 using UnityEngine;
 using Game;
-using Game.Config;
 using UnityEngine.UI;
 using UI;
 using UnityEngine.Events;

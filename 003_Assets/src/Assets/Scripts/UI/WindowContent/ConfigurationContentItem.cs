@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Game;
-using Game.Config;
 using UnityEngine.UI;
 using UI;
 using UnityEngine.Events;

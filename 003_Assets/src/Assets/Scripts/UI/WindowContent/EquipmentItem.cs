@@ -1,4 +1,3 @@
-using Equipment.Generic;
 using Game;
 using Inventory;
 using MessageProtocolInterface;

@@ -1,4 +1,3 @@
-using Cursors;
 using NetworkManagement;
 using System.Collections.Generic;
 using Inventory;
