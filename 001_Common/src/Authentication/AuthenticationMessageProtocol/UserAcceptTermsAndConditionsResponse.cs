@@ -1,11 +1,34 @@
-using MessageProtocolInterface;
+using Authentication.AuthenticationMessageProtocol.Error;
+using System;
+using System.Collections.Generic;
+using System.Text;
 
-namespace Authentication.AuthenticationMessageProtocol.Error
+namespace Authentication.AuthenticationMessageProtocol
 {
-    public enum UserAcceptTermsAndConditionsResponseError
+    public class UserAcceptTermsAndConditionsResponse : MessageProtocolInterface.IMessage
     {
-        NO_ERROR = 0,
-        GENERAL_ERROR
-    }
+        public const int TypeId = 141;
 
+        public UserAcceptTermsAndConditionsResponseError ErrorCode;
+
+        public void ParseDataStream(byte[] dataStream)
+        {
+            ErrorCode = (UserAcceptTermsAndConditionsResponseError)BitConverter.ToInt32(dataStream, 4);
+        }
+
+        public byte[] GetDataStream()
+        {
+            List<byte> dataStream = new List<byte>();
+
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
+            dataStream.AddRange(BitConverter.GetBytes((int)ErrorCode));
+
+            return dataStream.ToArray();
+        }
+
+        public int GetTypeId()
+        {
+            return TypeId;
+        }
+    }
 }

@@ -1,17 +1,40 @@
-using MessageProtocolInterface;
+using Authentication.AuthenticationMessageProtocol.Error;
+using System;
+using System.Collections.Generic;
+using System.Text;
 
-namespace Authentication.AuthenticationMessageProtocol.Error
+namespace Authentication.AuthenticationMessageProtocol
 {
-    public enum UserLoginResponseError
+    public class UserLoginResponse : MessageProtocolInterface.IMessage
     {
-        NO_ERROR = 0,
-        SERVER_FULL,
-        INVALID_LOGIN,      // invalid user-id or password
-        SESSION_EXPIRED,
-        INVALID_SESSION,    // invalid session-id
-        ALREADY_LOGGED_IN,
-        WRONG_VERSION,
-        TERMS_AND_CONDITIONS_AGREEMENT_OUTSTANDING,
-        IS_BANNED
+        public const int TypeId = 5;
+
+        public UserLoginResponseError ErrorCode;
+        public int UserId;
+        public Guid SessionId;
+        
+        public void ParseDataStream(byte[] dataStream)
+        {
+            ErrorCode = (UserLoginResponseError)BitConverter.ToInt32(dataStream, 4);
+            UserId = BitConverter.ToInt32(dataStream, 8);
+            SessionId = new Guid(new string(Encoding.UTF8.GetChars(dataStream, 12, 36)));
+        }
+
+        public byte[] GetDataStream()
+        {
+            List<byte> dataStream = new List<byte>();
+
+            dataStream.AddRange(BitConverter.GetBytes(UserLoginResponse.TypeId));
+            dataStream.AddRange(BitConverter.GetBytes((int)ErrorCode));
+            dataStream.AddRange(BitConverter.GetBytes(UserId));
+            dataStream.AddRange(Encoding.UTF8.GetBytes(SessionId.ToString()));
+
+            return dataStream.ToArray();
+        }
+
+        public int GetTypeId()
+        {
+            return UserLoginResponse.TypeId;
+        }
     }
 }

@@ -1,14 +1,34 @@
-using MessageProtocolInterface;
+using Authentication.AuthenticationMessageProtocol.Error;
+using System;
+using System.Collections.Generic;
+using System.Text;
 
-namespace Authentication.AuthenticationMessageProtocol.Error
+namespace Authentication.AuthenticationMessageProtocol
 {
-    public enum UserRegisterResponseError
+    public class UserRegisterResponse : MessageProtocolInterface.IMessage
     {
-        NO_ERROR = 0,
-        USERNAME_ALREADY_EXISTS,
-        EMAIL_ALREADY_EXISTS,
-        TERMS_AND_CONDITIONS_DECLINED,
-        USERNAME_INVALID,
-        PASSWORD_UNSECURE
+        public const int TypeId = 139;
+
+        public UserRegisterResponseError ErrorCode;
+
+        public void ParseDataStream(byte[] dataStream)
+        {
+            ErrorCode = (UserRegisterResponseError)BitConverter.ToInt32(dataStream, 4);
+        }
+
+        public byte[] GetDataStream()
+        {
+            List<byte> dataStream = new List<byte>();
+
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
+            dataStream.AddRange(BitConverter.GetBytes((int)ErrorCode));
+
+            return dataStream.ToArray();
+        }
+
+        public int GetTypeId()
+        {
+            return TypeId;
+        }
     }
 }
