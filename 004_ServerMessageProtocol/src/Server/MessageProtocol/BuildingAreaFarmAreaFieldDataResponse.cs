@@ -43,7 +43,7 @@ namespace Server.MessageProtocol
             FarmAreaFieldY = BitConverter.ToInt32(dataStream, 16);
             PlantId = BitConverter.ToInt32(dataStream, 20);
             PlantType = BitConverter.ToInt32(dataStream, 24);
-            TransmissionId = new Guid(new string(Encoding.UTF8.GetChars(dataStream, 28, TypeId)));
+            TransmissionId = new Guid(new string(Encoding.UTF8.GetChars(dataStream, 28, 36)));
         }
     }
 }

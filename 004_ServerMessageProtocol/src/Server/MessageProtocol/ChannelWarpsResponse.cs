@@ -62,7 +62,7 @@ namespace Server.MessageProtocol
             WarpTargetChannelReferenceId = BitConverter.ToInt32(dataStream, 32);
             WarpTargetX = BitConverter.ToInt32(dataStream, 36);
             WarpTargetY = BitConverter.ToInt32(dataStream, 40);
-            WarpSizeX = BitConverter.ToSingle(dataStream, TypeId);
+            WarpSizeX = BitConverter.ToSingle(dataStream, 44);
             WarpSizeY = BitConverter.ToSingle(dataStream, 48);
 
             TransmissionId = new Guid(new string(Encoding.UTF8.GetChars(dataStream, 52, 36)));

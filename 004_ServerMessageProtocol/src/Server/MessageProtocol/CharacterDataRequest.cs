@@ -16,7 +16,7 @@ namespace Server.MessageProtocol
         {
             List<Byte> AuxList = new List<Byte>();
 
-            AuxList.AddRange(BitConverter.GetBytes(CharacterDataRequest.TypeId));
+            AuxList.AddRange(BitConverter.GetBytes(TypeId));
             AuxList.AddRange(BitConverter.GetBytes(CharacterId));
             AuxList.AddRange(BitConverter.GetBytes(IsDataLive));
 
@@ -25,7 +25,7 @@ namespace Server.MessageProtocol
 
         public int GetTypeId()
         {
-            return CharacterDataRequest.TypeId;
+            return TypeId;
         }
 
         public void ParseDataStream(Byte[] dataStream)

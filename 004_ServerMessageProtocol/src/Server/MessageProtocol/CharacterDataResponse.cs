@@ -34,7 +34,7 @@ namespace Server.MessageProtocol
         {
             List<Byte> AuxList = new List<Byte>();
 
-            AuxList.AddRange(BitConverter.GetBytes(CharacterDataResponse.TypeId));
+            AuxList.AddRange(BitConverter.GetBytes(TypeId));
             AuxList.AddRange(BitConverter.GetBytes(CharacterId));
             AuxList.AddRange(BitConverter.GetBytes(UserId));
             AuxList.AddRange(FixedLengthText.GetBytes(CharacterName, 24));
@@ -75,7 +75,7 @@ namespace Server.MessageProtocol
 
         public int GetTypeId()
         {
-            return CharacterDataResponse.TypeId;
+            return TypeId;
         }
     }
 }

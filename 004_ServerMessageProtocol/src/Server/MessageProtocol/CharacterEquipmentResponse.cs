@@ -43,7 +43,7 @@ namespace Server.MessageProtocol
             ItemId = BitConverter.ToInt32(dataStream, 12);
             Slot = BitConverter.ToInt32(dataStream, 16);
 
-            TransmissionId = new Guid(new string(Encoding.UTF8.GetChars(dataStream, TypeId, 36)));
+            TransmissionId = new Guid(new string(Encoding.UTF8.GetChars(dataStream, 20, 36)));
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Server.MessageProtocol
         {
             List<byte> dataStream = new List<byte>();
 
-            dataStream.AddRange(BitConverter.GetBytes((int)1));
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
             dataStream.AddRange(BitConverter.GetBytes(ChannelId));
             dataStream.AddRange(BitConverter.GetBytes(X));
             dataStream.AddRange(BitConverter.GetBytes(Y));
