@@ -21,7 +21,7 @@ namespace Authentication.AuthenticationMessageProtocol
         public void ParseDataStream(byte[] dataStream)
         {
             AuthCode = Encoding.UTF8.GetString(dataStream, 4, AuthCodeBytesLength).Trim('\0');
-            Version = Encoding.UTF8.GetString(dataStream, 4 + AuthCodeBytesLength, VersionBytesLength).Trim('\0'); ;
+            Version = Encoding.UTF8.GetString(dataStream, 4 + AuthCodeBytesLength, VersionBytesLength).Trim('\0');
             KeepUserLoggedIn = BitConverter.ToBoolean(dataStream, 4 + AuthCodeBytesLength + VersionBytesLength);
         }
 

@@ -16,27 +16,27 @@ namespace Authentication.AuthenticationMessageProtocol
         public int ServerPort;
         public int Population;
 
-        private const int UsernameBytesLength = 200;
-        private const int PasswordBytesLength = 200;
+        private const int AuthenticationKeyBytesLength = 200;
+        private const int AuthenticationSecretBytesLength = 200;
         private const int VersionBytesLength = 200;
         private const int ServerNameBytesLength = 200;
         private const int RegionBytesLength = 200;
 
-        byte[] UsernameBytes = new byte[UsernameBytesLength];
-        byte[] PasswordBytes = new byte[PasswordBytesLength];
+        byte[] AuthenticationKeyBytes = new byte[AuthenticationKeyBytesLength];
+        byte[] AuthenticationSecretBytes = new byte[AuthenticationSecretBytesLength];
         byte[] VersionBytes = new byte[VersionBytesLength];
         byte[] ServerNameBytes = new byte[ServerNameBytesLength];
         byte[] RegionBytes = new byte[RegionBytesLength];
 
         public void ParseDataStream(byte[] dataStream)
         {
-            AuthenticationKey = Encoding.UTF8.GetString(dataStream, 4, UsernameBytesLength).Trim('\0');
-            AuthenticationSecret = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength, PasswordBytesLength).Trim('\0');
-            Version = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength + PasswordBytesLength, VersionBytesLength).Trim('\0');
-            ServerName = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength + PasswordBytesLength + ServerNameBytesLength, VersionBytesLength).Trim('\0');
-            Region = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength + PasswordBytesLength + ServerNameBytesLength + RegionBytesLength, VersionBytesLength).Trim('\0');
-            ServerPort = BitConverter.ToInt32(dataStream, 4 + UsernameBytesLength + PasswordBytesLength + ServerNameBytesLength + RegionBytesLength + VersionBytesLength);
-            Population = BitConverter.ToInt32(dataStream, 4 + UsernameBytesLength + PasswordBytesLength + ServerNameBytesLength + RegionBytesLength + VersionBytesLength + 4);
+            AuthenticationKey = Encoding.UTF8.GetString(dataStream, 4, AuthenticationKeyBytesLength).Trim('\0');
+            AuthenticationSecret = Encoding.UTF8.GetString(dataStream, 4 + AuthenticationKeyBytesLength, AuthenticationSecretBytesLength).Trim('\0');
+            Version = Encoding.UTF8.GetString(dataStream, 4 + AuthenticationKeyBytesLength + AuthenticationSecretBytesLength, VersionBytesLength).Trim('\0');
+            ServerName = Encoding.UTF8.GetString(dataStream, 4 + AuthenticationKeyBytesLength + AuthenticationSecretBytesLength + VersionBytesLength, ServerNameBytesLength).Trim('\0');
+            Region = Encoding.UTF8.GetString(dataStream, 4 + AuthenticationKeyBytesLength + AuthenticationSecretBytesLength + VersionBytesLength + ServerNameBytesLength, RegionBytesLength).Trim('\0');
+            ServerPort = BitConverter.ToInt32(dataStream, 4 + AuthenticationKeyBytesLength + AuthenticationSecretBytesLength + ServerNameBytesLength + RegionBytesLength + VersionBytesLength);
+            Population = BitConverter.ToInt32(dataStream, 4 + AuthenticationKeyBytesLength + AuthenticationSecretBytesLength + ServerNameBytesLength + RegionBytesLength + VersionBytesLength + 4);
         }
 
         public byte[] GetDataStream()
@@ -47,19 +47,19 @@ namespace Authentication.AuthenticationMessageProtocol
 
             byte[] textBytes = Encoding.UTF8.GetBytes(AuthenticationKey);
             int copylength = textBytes.Length;
-            if (copylength > UsernameBytesLength)
-                copylength = UsernameBytesLength;
-            Array.Clear(UsernameBytes, 0, UsernameBytes.Length);
-            Array.Copy(textBytes, UsernameBytes, copylength);
-            dataStream.AddRange(UsernameBytes);
+            if (copylength > AuthenticationKeyBytesLength)
+                copylength = AuthenticationKeyBytesLength;
+            Array.Clear(AuthenticationKeyBytes, 0, AuthenticationKeyBytes.Length);
+            Array.Copy(textBytes, AuthenticationKeyBytes, copylength);
+            dataStream.AddRange(AuthenticationKeyBytes);
 
             textBytes = Encoding.UTF8.GetBytes(AuthenticationSecret);
             copylength = textBytes.Length;
-            if (copylength > PasswordBytesLength)
-                copylength = PasswordBytesLength;
-            Array.Clear(PasswordBytes, 0, PasswordBytes.Length);
-            Array.Copy(textBytes, PasswordBytes, copylength);
-            dataStream.AddRange(PasswordBytes);
+            if (copylength > AuthenticationSecretBytesLength)
+                copylength = AuthenticationSecretBytesLength;
+            Array.Clear(AuthenticationSecretBytes, 0, AuthenticationSecretBytes.Length);
+            Array.Copy(textBytes, AuthenticationSecretBytes, copylength);
+            dataStream.AddRange(AuthenticationSecretBytes);
 
             textBytes = Encoding.UTF8.GetBytes(Version);
             copylength = textBytes.Length;

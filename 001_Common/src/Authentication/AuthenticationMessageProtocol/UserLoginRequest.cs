@@ -25,7 +25,7 @@ namespace Authentication.AuthenticationMessageProtocol
         {
             Username = Encoding.UTF8.GetString(dataStream, 4, UsernameBytesLength).Trim('\0');
             PasswordMd5Hash = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength, PasswordBytesLength).Trim('\0');
-            Version = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength + PasswordBytesLength, VersionBytesLength).Trim('\0'); ;
+            Version = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength + PasswordBytesLength, VersionBytesLength).Trim('\0');
             KeepUserLoggedIn = BitConverter.ToBoolean(dataStream, 4 + UsernameBytesLength + PasswordBytesLength + VersionBytesLength);
         }
 
@@ -33,7 +33,7 @@ namespace Authentication.AuthenticationMessageProtocol
         {
             List<byte> dataStream = new List<byte>();
 
-            dataStream.AddRange(BitConverter.GetBytes(UserLoginRequest.TypeId));
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
 
             byte[] textBytes = Encoding.UTF8.GetBytes(Username);
             int copylength = textBytes.Length;
@@ -66,7 +66,7 @@ namespace Authentication.AuthenticationMessageProtocol
 
         public int GetTypeId()
         {
-            return UserLoginRequest.TypeId;
+            return TypeId;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Authentication.AuthenticationMessageProtocol
         {
             List<byte> dataStream = new List<byte>();
 
-            dataStream.AddRange(BitConverter.GetBytes(UserLoginResponse.TypeId));
+            dataStream.AddRange(BitConverter.GetBytes(TypeId));
             dataStream.AddRange(BitConverter.GetBytes((int)ErrorCode));
             dataStream.AddRange(BitConverter.GetBytes(UserId));
             dataStream.AddRange(Encoding.UTF8.GetBytes(SessionId.ToString()));
@@ -34,7 +34,7 @@ namespace Authentication.AuthenticationMessageProtocol
 
         public int GetTypeId()
         {
-            return UserLoginResponse.TypeId;
+            return TypeId;
         }
     }
 }

@@ -15,18 +15,18 @@ namespace Authentication.AuthenticationMessageProtocol
 
         private const int UsernameBytesLength = 255;
         private const int PasswordBytesLength = 255;
-        private const int VersionBytesLength = 255;
+        private const int EmailBytesLength = 255;
 
         byte[] UsernameBytes = new byte[UsernameBytesLength];
         byte[] PasswordBytes = new byte[PasswordBytesLength];
-        byte[] VersionBytes = new byte[VersionBytesLength];
+        byte[] EmailBytes = new byte[EmailBytesLength];
 
         public void ParseDataStream(byte[] dataStream)
         {
             Username = Encoding.UTF8.GetString(dataStream, 4, UsernameBytesLength).Trim('\0');
             PasswordMd5Hash = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength, PasswordBytesLength).Trim('\0');
-            Email = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength + PasswordBytesLength, VersionBytesLength).Trim('\0');
-            TermsAndConditionsAccepted = BitConverter.ToBoolean(dataStream, 4 + UsernameBytesLength + PasswordBytesLength + VersionBytesLength);
+            Email = Encoding.UTF8.GetString(dataStream, 4 + UsernameBytesLength + PasswordBytesLength, EmailBytesLength).Trim('\0');
+            TermsAndConditionsAccepted = BitConverter.ToBoolean(dataStream, 4 + UsernameBytesLength + PasswordBytesLength + EmailBytesLength);
         }
 
         public byte[] GetDataStream()
@@ -53,11 +53,11 @@ namespace Authentication.AuthenticationMessageProtocol
 
             textBytes = Encoding.UTF8.GetBytes(Email);
             copylength = textBytes.Length;
-            if (copylength > VersionBytesLength)
-                copylength = VersionBytesLength;
-            Array.Clear(VersionBytes, 0, VersionBytes.Length);
-            Array.Copy(textBytes, VersionBytes, copylength);
-            dataStream.AddRange(VersionBytes);
+            if (copylength > EmailBytesLength)
+                copylength = EmailBytesLength;
+            Array.Clear(EmailBytes, 0, EmailBytes.Length);
+            Array.Copy(textBytes, EmailBytes, copylength);
+            dataStream.AddRange(EmailBytes);
 
             dataStream.AddRange(BitConverter.GetBytes(TermsAndConditionsAccepted));
             
