@@ -19,8 +19,7 @@ namespace Client.ClientSocket
             this.Socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             this.Socket.Bind(new IPEndPoint(IPAddress.Any, 0));
             IPAddress serverIp = IPAddress.Parse(serverIpAddress);
-            IPEndPoint serverEndPoint = new IPEndPoint(serverIp, serverPort);
-            ServerEndPoint = serverEndPoint;
+            ServerEndPoint = new IPEndPoint(serverIp, serverPort);
             this.Socket.BeginReceiveFrom(this.DataStream, 0, this.DataStream.Length, SocketFlags.None, ref this.ServerEndPoint, ReceiveData, null);
         }
 
@@ -54,7 +53,7 @@ namespace Client.ClientSocket
                         int messageHeader = BitConverter.ToInt32(this.DataStream, 0);
                         IMessage message = MessageFactory.GetMessage(messageHeader);
 
-                        if (message != null && message.GetTypeId() == 0)
+                        if (message != null && message.GetTypeId() == UnknownMessage.TypeId)
                             message = Authentication.AuthenticationMessageProtocol.MessageFactory.GetMessage(messageHeader);
 
                         if (message != null)
